@@ -1,0 +1,75 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.OleDb;
+
+public partial class ac_acOnline3 : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+        if (!IsPostBack)
+        {
+            if (Session["InvoicesPaid"] == null || Session["InvoicesPaid"].ToString().Equals(""))
+            {
+                //WE DON'T BELONG HERE!!
+                Response.Redirect("acDefaultMain2.aspx");
+
+            }
+            Session["LicType"]="AC";
+            myDataAccess data = new myDataAccess(Session["connectionString"].ToString());
+            String[] aCompany = data.getXXFields(@"SELECT CompanyName As LastName, '' As FirstName FROM ALARM_COMPANIES WHERE AlarmNo = '"
+                                                    + Session["ACNumber"].ToString().Replace("'", "''") + "'", 2);
+            String ucFn = aCompany[0].ToString();
+            if (!aCompany[1].ToString().Equals(""))
+            {
+                ucFn = ucFn + ", " + aCompany[1].ToString();
+            }
+
+            String[] aAddress = data.getXXFields(@"SELECT StrNum + ' ' + FullStreet As tAddress, City, State, Zip FROM ALARM_COMPANIES 
+                                        WHERE AlarmNo = '"
+                                                    + Session["ACNumber"].ToString().Replace("'", "''") + "'", 4);
+
+            lblAccount.Text = Session["ACNumber"].ToString();
+            lblNameAddress.Text = ucFn + "<br>" + aAddress[0] + "<br>" + aAddress[1].ToString() + ", " + aAddress[2].ToString() + " " + aAddress[3].ToString();
+            lblFAs.Text = "";
+            String tOwed = data.getOneField(@"SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed 
+        FROM ALARM_ACTIONS WHERE LicType ='AC' AND Charge > 0 AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", true);
+            if (tOwed.Equals(""))
+
+            { tOwed = "0"; }
+            lblOwed.Text = Convert.ToDouble(tOwed).ToString("C");
+
+
+            lblReferenceNumber.Text = Session["TransactionID"].ToString();
+
+
+            lblInvoicesPaid.Text = Session["InvoicesPaid"].ToString();
+            String Paid = Session["AmountPaid"].ToString();
+            if (Paid.Equals(""))
+            {
+               
+                lblTotalPaid.Text = Session["AmountPaid"].ToString();}
+            else
+            {
+                double myPaid = Convert.ToDouble(Paid);
+                lblTotalPaid.Text = myPaid.ToString("C");}
+            Session["InvoicesPaid"] = "";
+            Session["AmountPaid"] = "";
+
+
+
+        }
+
+
+    }
+    protected void btnSubmit_Click(object sender, EventArgs e)
+    {
+        Response.Redirect("acDefaultMain2.aspx");
+    }
+  
+}

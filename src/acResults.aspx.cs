@@ -1,0 +1,213 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+public partial class ac_acResults : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!Session["mWhich"].ToString().Equals("") && !Session["mWhich"].ToString().Equals(""))
+        {
+            myReports myReport = null;
+            csvFile.NavigateUrl = "";
+            csvFile.Visible = false;
+
+            if (Session["mWhich"].ToString().Equals("History"))
+            {
+                // do history report
+                try
+                {
+                    myReport = new myReports();
+
+                    myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
+
+                    string mAccountType = myData.getOneField("SELECT AlarmNo FROM ALARM_LICENSES WHERE AlarmNo = '" + Session["mSearch"].ToString().Replace("'", "''") + "' AND " + Session["ACLimitAccounts"].ToString(), false);
+                    if (mAccountType.Equals(""))
+                    {
+                        myData = null;
+                        Session["Error"] = "The Account " + Session["mSearch"].ToString() + " is not currently associated with your alarm company";
+                        Response.Redirect("acNoResults.aspx");
+                        return;
+                    }
+          
+                    string filePath = Session["ACNumber"].ToString();
+
+                    myReport = new myReports();
+
+                    // obtain the path to save the PDF file in
+                    string mWEBPath = Server.MapPath("../web.config");
+                    string mFileName = myReport.getFileName(filePath);
+                    string mVPath = myReport.getPDFPath(mWEBPath, mFileName);
+
+                    // change the HistoryType parameter to reflect the type of report you want to do
+                    myHistory mHistory = new myHistory(myData);
+                    Session["dtFrom"] = "";
+                    Session["dtThru"] = "";
+                    string mResult = mHistory.doHistory("<Default>",myHistory.HistoryOrder.AlarmNo,myHistory.HistoryType.one_line_all_cases, Session["mSearch"].ToString(), "AR", null, 0, "", "", true, true, true, true, true, true, true, true, true, true, true, true, true, false, false, 0, mVPath, false, false);
+                    if (!mResult.Equals(""))
+                    {
+                        string puUrl = "../PDFs/" + mFileName + ".pdf";
+                        c1rpt.ContentUrl = puUrl;
+                    }
+                    myData = null;
+                }
+                catch (Exception p)
+                {
+                    c1rpt.Controls.Add(new LiteralControl("An error occurred preparing this report<br />" + p.Message.ToString()));
+                }
+            }
+            else
+            {
+                //search for specific person.
+                try
+                {
+                    myReport = new myReports();
+
+                    //return a string that passes back the selected search, and the report
+                    string mSearch = Session["mSearch"].ToString();
+                    string mWhich = Session["mWhich"].ToString();
+                    string connectionString = Session["connectionString"].ToString();
+                    string filePath = Session["ACNumber"].ToString();
+
+                    // obtain the path to save the PDF file in
+                    string mWEBPath = Server.MapPath("../web.config");
+                    string mFileName = myReport.getFileName(filePath);
+                    string mVPath = myReport.getPDFPath(mWEBPath, mFileName);
+
+                    string mResult = myReport.accountsList(mSearch, mWhich, connectionString, mVPath, Session["ACLimitAccounts"].ToString());
+                    if (!mResult.Equals(""))
+                    {
+                        string pUrl = "../PDFs/" + mFileName + ".pdf";
+                        c1rpt.ContentUrl = pUrl;
+
+                        // derive the CSV file
+                        string csvFileName = mResult.ToUpper().Replace(".PDF", ".CSV");
+                        if (System.IO.File.Exists(csvFileName))
+                        {
+                            csvFile.NavigateUrl = "../PDFs/" + mFileName + ".csv";
+                            csvFile.Visible = true;
+                            csvFile.Text = "Download CSV File";
+                        }
+                    }
+                    else
+                    {
+                        Session["mWhich"] = "";
+                        Session["mSearch"] = "";
+                        Session["Error"] = "No matching records found at this time";
+                        Response.Redirect("acNoResults.aspx");
+                    }
+                }
+                catch (Exception exe)
+                {
+                    Response.Write("An error occurred performing the search<br />Error = " + exe.Message.ToString());
+                    Response.End();
+                }
+            }
+            Session["mWhich"] = "";
+            Session["mSearch"] = "";
+            myReport = null;
+        }
+        else
+        {
+            string mReport = Session["mReport"].ToString();
+            string mFrom = Session["dtFrom"].ToString();
+            string mThru = Session["dtThru"].ToString();
+            string mCount = Session["iCnt"].ToString();
+            string mGLE = Session["GLE"].ToString();
+
+            try
+            {
+                // obtain the necessary variables
+                string filePath = Session["ACNumber"].ToString();
+                string connectionString = Session["connectionString"].ToString();
+          
+                myReports myPrinter = new myReports();
+                myDataAccess myData = new myDataAccess(connectionString);
+
+                // determine the type of report
+                string mWEBPath = "";
+                string mFileName = "";
+                string mVPath = "";
+                string mResult = "";
+                switch (mReport)
+                {
+                    case "Alarm_Statistics":
+
+                        mWEBPath = Server.MapPath("../web.config");
+                        mFileName = myPrinter.getFileName(filePath);
+                        mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
+
+                        Session["dtFrom"] = mFrom;
+                        Session["dtThru"] = mThru;
+                        mResult = myPrinter.alarmStats("<Default>",mFrom, mThru, mVPath, connectionString, Session["ACLimitAccounts"].ToString());
+                        break;
+                    case "Top_Offenders":
+                        mWEBPath = Server.MapPath("../web.config");
+                        mFileName = myPrinter.getFileName(filePath);
+                        mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
+
+                        Session["dtFrom"] = mFrom;
+                        Session["dtThru"] = mThru;
+
+                        string mLE = " = ";
+                        if (mGLE.Equals("GE"))
+                        {
+                            mLE = " >= ";
+                        }
+                        mResult = myPrinter.topOffenders("<Default>", mFrom, mThru, mVPath, connectionString, mCount, mLE,Session["ACLimitAccounts"].ToString(), Session["LocationType"].ToString(), false);
+                        break;
+               
+                    case "Workload_Snapshot":
+                        break;
+                    
+                    case "Delinquent_Accounts":
+                        break;
+                    
+                    case "Aging_Report":
+                        break;
+                    
+                    case "Escrow_Report":
+                        break;
+                    
+                    case "Payment_Tally":
+                        break;
+
+                    default:
+                        mResult = "";
+                        break;
+                }
+                myPrinter = null;
+
+                if (!mResult.Equals(""))
+                {
+                    string puUrl = "../PDFs/" + mFileName + ".pdf";
+                    c1rpt.ContentUrl = puUrl;
+                }
+                else
+                {
+                    System.Web.UI.WebControls.Panel myPanel = new System.Web.UI.WebControls.Panel();
+                    myPanel.Style["Font-Size"] = "20px";
+                    myPanel.Style["HorizontalAlign"] = "center";
+                    System.Web.UI.WebControls.Label errorLabel = new Label();
+                    errorLabel.Text = "No matching data found for the requested report";
+
+                    myPanel.Controls.Add(errorLabel);
+                    c1rpt.Controls.Clear();
+                    c1rpt.Controls.Add(myPanel);
+                }
+            }
+            catch (Exception myError)
+            {
+                c1rpt.Controls.Add(new LiteralControl("An error occurred preparing this report<br />" + myError.Message.ToString()));
+            }
+        }
+
+
+
+
+    }
+}
