@@ -1,7 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/ac/MasterPage.master" AutoEventWireup="true" 
     CodeFile="acSearch.aspx.cs" Inherits="ac_acSearch" Title="Search" %>
 
-<%@ Reference VirtualPath="~/ac/acDefaultMain.aspx" %>
+<%@ Reference VirtualPath="~/ac/acDefaultMain2.aspx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" Runat="Server">
     <!--  Start - inside content area  -->
     <div style="width:320px; float:left">
