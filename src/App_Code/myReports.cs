@@ -100,7 +100,7 @@ public class myReports
         string tPattern = mSearch.Trim().Replace("*", "%");
         if (tPattern.IndexOf('%') < 0)
         {
-            tPattern = "%" + tPattern + "%";
+            tPattern = tPattern + "%";
         }
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
             "SELECT AlarmNo, AccountNo, LastName || ' ' || FirstName, StrNum + ' ' + Street, CurrentStatus, LocationType FROM ALARM_LICENSES WHERE "
@@ -138,6 +138,23 @@ public class myReports
             tLines.Add("Alarm date: " + tRow[3] + "  Disposition: " + tRow[4]);
         }
         return writePDF(mVPath, "Case Number " + mCaseNo, tLines);
+    }
+
+    // the hearing actions of one account
+    public string doHearing(string mAlarmNo, myDataAccess myData, string mVPath)
+    {
+        List<string[]> tRows = getRows(myData,
+            "SELECT ActionDate, LetterType, Comments FROM ALARM_ACTIONS WHERE LetterType ILIKE '%Hearing%' AND AlarmNo = ? ORDER By ActionDate", mAlarmNo);
+        if (tRows.Count == 0)
+        {
+            return "";
+        }
+        List<string> tLines = new List<string>();
+        foreach (string[] tRow in tRows)
+        {
+            tLines.Add(line(tRow, 12, 20));
+        }
+        return writePDF(mVPath, "Hearings of account " + mAlarmNo, tLines);
     }
 
     // alarms of the linked accounts between the dates, by account and by location type

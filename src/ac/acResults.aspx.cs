@@ -85,7 +85,7 @@ public partial class ac_acResults : System.Web.UI.Page
                         c1rpt.ContentUrl = pUrl;
 
                         // derive the CSV file
-                        string csvFileName = mResult.ToUpper().Replace(".PDF", ".CSV");
+                        string csvFileName = System.IO.Path.ChangeExtension(mResult, ".csv");
                         if (System.IO.File.Exists(csvFileName))
                         {
                             csvFile.NavigateUrl = "../PDFs/" + mFileName + ".csv";
@@ -133,6 +133,9 @@ public partial class ac_acResults : System.Web.UI.Page
                 string mFileName = "";
                 string mVPath = "";
                 string mResult = "";
+                mWEBPath = Server.MapPath("../web.config");
+                mFileName = myPrinter.getFileName(filePath);
+                mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
                 switch (mReport)
                 {
                     case "Alarm_Statistics":
@@ -162,18 +165,23 @@ public partial class ac_acResults : System.Web.UI.Page
                         break;
                
                     case "Workload_Snapshot":
+                        mResult = myPrinter.workloadSnapshot("<Default>", mFrom, mThru, mVPath, connectionString, Session["ACLimitAccounts"].ToString());
                         break;
                     
                     case "Delinquent_Accounts":
+                        mResult = myPrinter.delinquentAccounts("<Default>", mFrom, mThru, mVPath, connectionString, Session["ACLimitAccounts"].ToString());
                         break;
                     
                     case "Aging_Report":
+                        mResult = myPrinter.agingReport("<Default>", mFrom, mThru, mVPath, connectionString, Session["ACLimitAccounts"].ToString());
                         break;
                     
                     case "Escrow_Report":
+                        mResult = myPrinter.escrowReport("<Default>", filePath, mVPath, connectionString);
                         break;
                     
                     case "Payment_Tally":
+                        mResult = myPrinter.paymentTally("<Default>", mFrom, mThru, mVPath, connectionString, Session["ACLimitAccounts"].ToString());
                         break;
 
                     default:

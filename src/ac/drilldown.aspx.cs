@@ -35,6 +35,36 @@ public partial class ac_Drilldown : System.Web.UI.Page
     }
     protected void doHearing(string mPassedIn)
     {
+        // EXAMINE THE QUERYSTRING PASSED TO US, AND SIMPLY DISPLAY THE PDF THAT RESULTS
+        try
+        {
+            // supply the individual with the appropriate pdf file
+            string filePath = Session["ACNumber"].ToString();
+            myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
+            myReports myPrinter = new myReports();
+
+            // obtain the path to save the PDF file in
+            string mWEBPath = Server.MapPath("../web.config");
+            string mFileName = myPrinter.getFileName(filePath);
+            string mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
+
+            string mResult = myPrinter.doHearing(mPassedIn, myData, mVPath);
+            if (!mResult.Equals(""))
+            {
+                string puUrl = "../PDFs/" + mFileName + ".pdf";
+                Response.Redirect(puUrl, true);
+            }
+            else
+            {
+                Response.Write("No Hearing information found for " + mPassedIn);
+                Response.End();
+            }
+        }
+        catch (Exception er)
+        {
+            Response.Write("An error occurred returning the requested PDF document\r\n" + er.Message.ToString());
+            Response.End();
+        }
     }
     protected void doCCN(string mPassedIn)
     {
