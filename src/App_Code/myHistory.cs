@@ -75,7 +75,7 @@ public class myHistory
                 tKind = tCase[1];
                 tLines.Add(tKind + "s:");
             }
-            tLines.Add(tCase[0].PadRight(12) + tCase[1].PadRight(9) + tCase[2]);
+            tLines.Add(tCase[0].PadRight(12) + (mType == HistoryType.one_line_all_cases ? tCase[1].PadRight(9) : "") + tCase[2]);
         }
         return myReports.writePDF(mVPath, "History of " + mLicType + " " + mAlarmNo, tLines);
     }
