@@ -298,6 +298,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                     else
                     {
                         Session["TransactionID"] = ns.TransactionCode;
+                        mTransactionID = ns.TransactionCode;
                     }
                     ns = null;
                     break;
@@ -534,6 +535,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             //read back result into string for analysis
             StreamReader streamRead = new StreamReader(streamResponse);
             string resultText = streamRead.ReadToEnd();
+            webresponse.Close();
 
             //test the result
             if (resultText.Equals(""))
