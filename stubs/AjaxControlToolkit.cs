@@ -17,12 +17,10 @@ namespace AjaxControlToolkit
 
     public class MaskedEditExtender : ExtenderStandIn
     {
-        public string Mask { get; set; }
     }
 
     public class FilteredTextBoxExtender : ExtenderStandIn
     {
-        public string ValidChars { get; set; }
     }
 
     public class RoundedCornersExtender : ExtenderStandIn

@@ -17,6 +17,13 @@ public class myPointAndPay
     public bool SendRequest(string tCardNumber, string tExpDate, string tAmount, string tLastName, string tFirstName,
         string tAddress, string tCity, string tState, string tZip, string tCVV)
     {
+        return post(ConfigurationManager.AppSettings["PointAndPaySite"],
+            cardFields(tCardNumber, tExpDate, tAmount, tLastName, tFirstName, tAddress, tCity, tState, tZip, tCVV));
+    }
+
+    protected NameValueCollection cardFields(string tCardNumber, string tExpDate, string tAmount, string tLastName, string tFirstName,
+        string tAddress, string tCity, string tState, string tZip, string tCVV)
+    {
         NameValueCollection tFields = new NameValueCollection();
         tFields["CardNumber"] = tCardNumber;
         tFields["ExpDate"] = tExpDate;
@@ -28,11 +35,11 @@ public class myPointAndPay
         tFields["State"] = tState;
         tFields["Zip"] = tZip;
         tFields["CVV"] = tCVV;
-        return post(ConfigurationManager.AppSettings["PointAndPaySite"], tFields);
+        return tFields;
     }
 
     // posts the charge with the merchant's sign-in; false with Error set unless approved
-    public bool post(string tUrl, NameValueCollection tFields)
+    protected bool post(string tUrl, NameValueCollection tFields)
     {
         try
         {
