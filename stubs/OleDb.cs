@@ -17,7 +17,6 @@ public class OleDbConnection : IDisposable
     }
 
     public void Open() { Inner.Open(); }
-    public void Close() { Inner.Close(); }
     public void Dispose() { Inner.Dispose(); }
 }
 
@@ -90,11 +89,6 @@ public class OleDbCommand : IDisposable
     public int ExecuteNonQuery()
     {
         return ToNpgsql().ExecuteNonQuery();
-    }
-
-    public object ExecuteScalar()
-    {
-        return ToNpgsql().ExecuteScalar();
     }
 
     public void Dispose() { }

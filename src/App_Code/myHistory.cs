@@ -24,7 +24,7 @@ public class myHistory
         bool mOther10, bool mOther11, bool mOther12, int mOther13, string mVPath, bool mOther14, bool mOther15)
     {
         string tTable = mLicType.Equals("AC") ? "ALARM_COMPANIES" : "ALARM_LICENSES";
-        string tName = mLicType.Equals("AC") ? "CompanyName" : "LastName || ' ' || FirstName";
+        string tName = mLicType.Equals("AC") ? "CompanyName" : "concat_ws(' ', LastName, FirstName)";
         List<string[]> tAccount = myReports.getRows(myData, "SELECT " + tName + ", StrNum + ' ' + Street, City, State, Zip FROM " + tTable + " WHERE AlarmNo = ?", mAlarmNo);
         if (tAccount.Count == 0)
         {
@@ -51,7 +51,7 @@ public class myHistory
         }
         if (showNames)
         {
-            add(tCases, "Name", "SELECT NULL, PersonType || ': ' || LastName || ' ' || FirstName || '  ' || Phone1 FROM ALARM_RELATED_NAMES WHERE LicType = ? AND AlarmNo = ? ORDER By Person_ID", mLicType, mAlarmNo);
+            add(tCases, "Name", "SELECT NULL, PersonType || ': ' || concat_ws(' ', LastName, FirstName) || '  ' || Phone1 FROM ALARM_RELATED_NAMES WHERE LicType = ? AND AlarmNo = ? ORDER By Person_ID", mLicType, mAlarmNo);
         }
         if (tCases.Count == 0)
         {

@@ -92,7 +92,7 @@ public class myReports
         string tColumn = "AlarmNo";
         switch (mWhich)
         {
-            case "address": tColumn = "LastName || ' ' || FirstName"; break;
+            case "address": tColumn = "concat_ws(' ', LastName, FirstName)"; break;
             case "account": tColumn = "AccountNo"; break;
             case "status": tColumn = "CurrentStatus"; break;
             case "location": tColumn = "LocationType"; break;
@@ -103,7 +103,7 @@ public class myReports
             tPattern = tPattern + "%";
         }
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
-            "SELECT AlarmNo, AccountNo, LastName || ' ' || FirstName, StrNum + ' ' + Street, CurrentStatus, LocationType FROM ALARM_LICENSES WHERE "
+            "SELECT AlarmNo, AccountNo, concat_ws(' ', LastName, FirstName), StrNum + ' ' + Street, CurrentStatus, LocationType FROM ALARM_LICENSES WHERE "
             + tColumn + " ILIKE ? AND " + mLimitAccounts + " ORDER By AlarmNo", tPattern);
         if (tRows.Count == 0)
         {
@@ -125,7 +125,7 @@ public class myReports
     public string doCaseNo(string mCaseNo, myDataAccess myData, string mVPath)
     {
         List<string[]> tRows = getRows(myData,
-            "SELECT ALARM_RESPONSES.AlarmNo, LastName || ' ' || FirstName, StrNum + ' ' + Street, AlarmDate, Disposition FROM ALARM_RESPONSES, ALARM_LICENSES WHERE ALARM_RESPONSES.AlarmNo = ALARM_LICENSES.AlarmNo AND CaseNo = ? ORDER By AlarmDate",
+            "SELECT ALARM_RESPONSES.AlarmNo, concat_ws(' ', LastName, FirstName), StrNum + ' ' + Street, AlarmDate, Disposition FROM ALARM_RESPONSES, ALARM_LICENSES WHERE ALARM_RESPONSES.AlarmNo = ALARM_LICENSES.AlarmNo AND CaseNo = ? ORDER By AlarmDate",
             mCaseNo);
         if (tRows.Count == 0)
         {
@@ -202,7 +202,7 @@ public class myReports
         }
         tValues.Add(Convert.ToInt64(Convert.ToDouble(mCount)));
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
-            "SELECT ALARM_LICENSES.AlarmNo, LastName || ' ' || FirstName, LocationType, COUNT(*) FROM ALARM_LICENSES, ALARM_RESPONSES WHERE ALARM_LICENSES.AlarmNo = ALARM_RESPONSES.AlarmNo AND IgnoreAlarm = 0 AND AlarmDate BETWEEN ? AND ? AND "
+            "SELECT ALARM_LICENSES.AlarmNo, concat_ws(' ', LastName, FirstName), LocationType, COUNT(*) FROM ALARM_LICENSES, ALARM_RESPONSES WHERE ALARM_LICENSES.AlarmNo = ALARM_RESPONSES.AlarmNo AND IgnoreAlarm = 0 AND AlarmDate BETWEEN ? AND ? AND "
             + mLimitAccounts + tLocation + " GROUP By ALARM_LICENSES.AlarmNo, LastName, FirstName, LocationType HAVING COUNT(*)" + mLE + "? ORDER By COUNT(*) DESC, ALARM_LICENSES.AlarmNo",
             tValues.ToArray());
         if (tRows.Count == 0)
@@ -241,7 +241,7 @@ public class myReports
     public string delinquentAccounts(string mAgency, string mFrom, string mThru, string mVPath, string connectionString, string mLimitAccounts)
     {
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
-            "SELECT ALARM_LICENSES.AlarmNo, LastName || ' ' || FirstName, InvoiceNo, ActionDate, Charge - ((payment - refund) + adjudication) FROM ALARM_LICENSES, ALARM_ACTIONS WHERE ALARM_LICENSES.AlarmNo = ALARM_ACTIONS.AlarmNo AND Charge > 0 AND IsOutstanding <> 0 AND Charge - ((payment - refund) + adjudication) > 0 AND ActionDate BETWEEN ? AND ? AND "
+            "SELECT ALARM_LICENSES.AlarmNo, concat_ws(' ', LastName, FirstName), InvoiceNo, ActionDate, Charge - ((payment - refund) + adjudication) FROM ALARM_LICENSES, ALARM_ACTIONS WHERE ALARM_LICENSES.AlarmNo = ALARM_ACTIONS.AlarmNo AND Charge > 0 AND IsOutstanding <> 0 AND Charge - ((payment - refund) + adjudication) > 0 AND ActionDate BETWEEN ? AND ? AND "
             + mLimitAccounts + " ORDER By ALARM_LICENSES.AlarmNo, InvoiceNo",
             date(mFrom, new DateTime(1900, 1, 1)), date(mThru, new DateTime(9999, 1, 1)));
         return listWithTotal(tRows, 4, "Delinquent Accounts " + mFrom + " - " + mThru, mVPath,
