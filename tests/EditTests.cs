@@ -34,6 +34,10 @@ public class EditTests : Site
         Assert.Contains("Main Table|phone1|217-555-1002|217-555-7777|AC: AC100", audit);
         Assert.Contains("Names Table|phone2||217-555-6666|AC: AC100", audit);
         Assert.DoesNotContain("|lastname|", audit);
+        // an account with no responsible party on file saves too
+        page = Submit(Search("opAREditOrClose", "AR1003"), ("txtPhone2", "217-555-3333"), ("btnSubmit", "Save"));
+        Assert.EndsWith("/ac/ACUserRegFormPreview.aspx", page.Url);
+        Assert.Equal("217-555-3333", Sql("SELECT Phone2 FROM ALARM_LICENSES WHERE AlarmNo = 'AR1003'"));
     }
 
     [Fact]

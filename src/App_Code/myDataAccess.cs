@@ -93,8 +93,8 @@ public class myDataAccess
         string StrNum, string StrNumSuffix, string Street, string StreetType, string StreetDir, string Suite,
         string City, string State, string Zip, string Phone1, string Phone2, string Phone3, string Phone4, string email)
     {
-        UpdateRecord("UPDATE ALARM_RELATED_NAMES Set LastName = ?, FirstName = ?, StrNum = ?, Street = ?, Suite = ?, City = ?, State = ?, Zip = ?, Phone1 = ?, Phone2 = ?, Phone3 = ?, Phone4 = ?, email = ? WHERE Person_ID = ?",
-            LastName, FirstName, StrNum, Street, Suite, City, State, Zip, Phone1, Phone2, Phone3, Phone4, email, Convert.ToInt32(Person_ID));
+        UpdateRecord("UPDATE ALARM_RELATED_NAMES Set LastName = ?, FirstName = ?, StrNum = ?, Street = ?, Suite = ?, City = ?, State = ?, Zip = ?, Phone1 = ?, Phone2 = ?, Phone3 = ?, Phone4 = ?, email = ? WHERE CAST(Person_ID AS text) = ?",
+            LastName, FirstName, StrNum, Street, Suite, City, State, Zip, Phone1, Phone2, Phone3, Phone4, email, Person_ID);
     }
 
     public void addRelatedNameRecord(string Agency, string AlarmNo, string PersonType, string LicType,
