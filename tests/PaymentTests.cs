@@ -62,6 +62,14 @@ public class PaymentTests : Site
         Assert.Equal("0", Sql("SELECT COUNT(*) FROM ALARM_PAYMENTS WHERE PaymentMethod = 'Online'"));
     }
 
+    // writes the test site's settings and waits until the site has restarted on them (its sessions are gone)
+    void Configure(string config, string content)
+    {
+        SignIn();
+        File.WriteAllText(config, content);
+        for (int i = 0; i < 120 && !Get("/ac/acDefaultMain2.aspx").Url.EndsWith("/ac/Default.aspx"); i++) Thread.Sleep(500);
+    }
+
     [Fact]
     public void PointAndPayAndAuthorizeNetEachApprove()
     {
@@ -71,8 +79,7 @@ public class PaymentTests : Site
             foreach (var gateway in new[] { "PointAndPay", "AuthorizeNet" })
             {
                 Sql("UPDATE ALARM_ACTIONS Set payment = 0, IsOutstanding = 1 WHERE InvoiceNo = 6001");
-                File.WriteAllText(config, original.Replace("value=\"Link2Gov\"", "value=\"" + gateway + "\""));
-                Thread.Sleep(2000);                                   // the site restarts on its new settings
+                Configure(config, original.Replace("value=\"Link2Gov\"", "value=\"" + gateway + "\""));
                 SignIn();
                 Approve();
                 var receipt = Submit(Choose(1), Card);
@@ -83,8 +90,7 @@ public class PaymentTests : Site
         }
         finally
         {
-            File.WriteAllText(config, original);
-            Thread.Sleep(2000);
+            Configure(config, original);
         }
     }
 }
