@@ -81,9 +81,15 @@ public class myReports
         return sb.ToString();
     }
 
-    private static object date(string tDate, DateTime tDefault)
+    // an empty date leaves that end of the range open
+    private static object from(string tDate)
     {
-        return String.IsNullOrEmpty(tDate) ? tDefault : Convert.ToDateTime(tDate);
+        return String.IsNullOrEmpty(tDate) ? new DateTime(1900, 1, 1) : Convert.ToDateTime(tDate);
+    }
+
+    private static object thru(string tDate)
+    {
+        return String.IsNullOrEmpty(tDate) ? new DateTime(9999, 1, 1) : Convert.ToDateTime(tDate);
     }
 
     // accounts linked to the company that match; a PDF list and a CSV of the same rows beside it
@@ -145,16 +151,7 @@ public class myReports
     {
         List<string[]> tRows = getRows(myData,
             "SELECT ActionDate, LetterType, Comments FROM ALARM_ACTIONS WHERE LetterType ILIKE '%Hearing%' AND AlarmNo = ? ORDER By ActionDate", mAlarmNo);
-        if (tRows.Count == 0)
-        {
-            return "";
-        }
-        List<string> tLines = new List<string>();
-        foreach (string[] tRow in tRows)
-        {
-            tLines.Add(line(tRow, 12, 20));
-        }
-        return writePDF(mVPath, "Hearings of account " + mAlarmNo, tLines);
+        return table(tRows, "Hearings of account " + mAlarmNo, mVPath, null, -1, 12, 20);
     }
 
     // alarms of the linked accounts between the dates, by account and by location type
@@ -163,7 +160,7 @@ public class myReports
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
             "SELECT ALARM_LICENSES.AlarmNo, LastName, LocationType, SUM(CASE WHEN IgnoreAlarm = 0 THEN 1 ELSE 0 END), SUM(CASE WHEN IgnoreAlarm <> 0 THEN 1 ELSE 0 END) FROM ALARM_LICENSES, ALARM_RESPONSES WHERE ALARM_LICENSES.AlarmNo = ALARM_RESPONSES.AlarmNo AND AlarmDate BETWEEN ? AND ? AND "
             + mLimitAccounts + " GROUP By ALARM_LICENSES.AlarmNo, LastName, LocationType ORDER By ALARM_LICENSES.AlarmNo",
-            date(mFrom, new DateTime(1900, 1, 1)), date(mThru, new DateTime(9999, 1, 1)));
+            from(mFrom), thru(mThru));
         if (tRows.Count == 0)
         {
             return "";
@@ -193,7 +190,7 @@ public class myReports
     public string topOffenders(string mAgency, string mFrom, string mThru, string mVPath, string connectionString, string mCount,
         string mLE, string mLimitAccounts, string mLocationType, bool mShowAll)
     {
-        List<object> tValues = new List<object> { date(mFrom, new DateTime(1900, 1, 1)), date(mThru, new DateTime(9999, 1, 1)) };
+        List<object> tValues = new List<object> { from(mFrom), thru(mThru) };
         string tLocation = "";
         if (!mLocationType.Equals(""))
         {
@@ -205,24 +202,15 @@ public class myReports
             "SELECT ALARM_LICENSES.AlarmNo, concat_ws(' ', LastName, FirstName), LocationType, COUNT(*) FROM ALARM_LICENSES, ALARM_RESPONSES WHERE ALARM_LICENSES.AlarmNo = ALARM_RESPONSES.AlarmNo AND IgnoreAlarm = 0 AND AlarmDate BETWEEN ? AND ? AND "
             + mLimitAccounts + tLocation + " GROUP By ALARM_LICENSES.AlarmNo, LastName, FirstName, LocationType HAVING COUNT(*)" + mLE + "? ORDER By COUNT(*) DESC, ALARM_LICENSES.AlarmNo",
             tValues.ToArray());
-        if (tRows.Count == 0)
-        {
-            return "";
-        }
-        List<string> tLines = new List<string>();
-        tLines.Add(line(new string[] { "Record", "Name", "Type", "Alarms" }, 10, 30, 14));
-        foreach (string[] tRow in tRows)
-        {
-            tLines.Add(line(tRow, 10, 30, 14));
-        }
-        return writePDF(mVPath, "Top Offenders " + mFrom + " - " + mThru + " (alarms" + mLE + mCount + ")", tLines);
+        return table(tRows, "Top Offenders " + mFrom + " - " + mThru + " (alarms" + mLE + mCount + ")", mVPath,
+            new string[] { "Record", "Name", "Type", "Alarms" }, -1, 10, 30, 14);
     }
 
     // counts of alarms, invoices and payments of the linked accounts in the range
     public string workloadSnapshot(string mAgency, string mFrom, string mThru, string mVPath, string connectionString, string mLimitAccounts)
     {
         myDataAccess tData = new myDataAccess(connectionString);
-        object tFrom = date(mFrom, new DateTime(1900, 1, 1)), tThru = date(mThru, new DateTime(9999, 1, 1));
+        object tFrom = from(mFrom), tThru = thru(mThru);
         string[] tAlarms = getRows(tData, "SELECT COUNT(*), SUM(CASE WHEN IgnoreAlarm <> 0 THEN 1 ELSE 0 END) FROM ALARM_LICENSES, ALARM_RESPONSES WHERE ALARM_LICENSES.AlarmNo = ALARM_RESPONSES.AlarmNo AND AlarmDate BETWEEN ? AND ? AND " + mLimitAccounts, tFrom, tThru)[0];
         string[] tInvoices = getRows(tData, "SELECT COUNT(*), SUM(Charge) FROM ALARM_LICENSES, ALARM_ACTIONS WHERE ALARM_LICENSES.AlarmNo = ALARM_ACTIONS.AlarmNo AND Charge > 0 AND ActionDate BETWEEN ? AND ? AND " + mLimitAccounts, tFrom, tThru)[0];
         string[] tPayments = getRows(tData, "SELECT COUNT(*), SUM(Amount) FROM ALARM_LICENSES, ALARM_PAYMENTS WHERE ALARM_LICENSES.AlarmNo = ALARM_PAYMENTS.AlarmNo AND PaymentDate BETWEEN ? AND ? AND " + mLimitAccounts, tFrom, tThru)[0];
@@ -243,9 +231,9 @@ public class myReports
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
             "SELECT ALARM_LICENSES.AlarmNo, concat_ws(' ', LastName, FirstName), InvoiceNo, ActionDate, Charge - ((payment - refund) + adjudication) FROM ALARM_LICENSES, ALARM_ACTIONS WHERE ALARM_LICENSES.AlarmNo = ALARM_ACTIONS.AlarmNo AND Charge > 0 AND IsOutstanding <> 0 AND Charge - ((payment - refund) + adjudication) > 0 AND ActionDate BETWEEN ? AND ? AND "
             + mLimitAccounts + " ORDER By ALARM_LICENSES.AlarmNo, InvoiceNo",
-            date(mFrom, new DateTime(1900, 1, 1)), date(mThru, new DateTime(9999, 1, 1)));
-        return listWithTotal(tRows, 4, "Delinquent Accounts " + mFrom + " - " + mThru, mVPath,
-            new string[] { "Record", "Name", "Invoice", "Date", "Owed" }, 10, 30, 10, 12);
+            from(mFrom), thru(mThru));
+        return table(tRows, "Delinquent Accounts " + mFrom + " - " + mThru, mVPath,
+            new string[] { "Record", "Name", "Invoice", "Date", "Owed" }, 4, 10, 30, 10, 12);
     }
 
     // outstanding balances of the linked accounts by age
@@ -255,17 +243,8 @@ public class myReports
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
             "SELECT ALARM_LICENSES.AlarmNo, LastName, SUM(CASE WHEN CURRENT_DATE - ActionDate <= 30 THEN " + tOwed + " ELSE 0 END), SUM(CASE WHEN CURRENT_DATE - ActionDate BETWEEN 31 AND 60 THEN " + tOwed + " ELSE 0 END), SUM(CASE WHEN CURRENT_DATE - ActionDate BETWEEN 61 AND 90 THEN " + tOwed + " ELSE 0 END), SUM(CASE WHEN CURRENT_DATE - ActionDate > 90 THEN " + tOwed + " ELSE 0 END) FROM ALARM_LICENSES, ALARM_ACTIONS WHERE ALARM_LICENSES.AlarmNo = ALARM_ACTIONS.AlarmNo AND Charge > 0 AND IsOutstanding <> 0 AND "
             + tOwed + " > 0 AND " + mLimitAccounts + " GROUP By ALARM_LICENSES.AlarmNo, LastName ORDER By ALARM_LICENSES.AlarmNo");
-        if (tRows.Count == 0)
-        {
-            return "";
-        }
-        List<string> tLines = new List<string>();
-        tLines.Add(line(new string[] { "Record", "Name", "0-30", "31-60", "61-90", "Over 90" }, 10, 30, 10, 10, 10));
-        foreach (string[] tRow in tRows)
-        {
-            tLines.Add(line(tRow, 10, 30, 10, 10, 10));
-        }
-        return writePDF(mVPath, "Aging Report as of " + DateTime.Today.ToShortDateString(), tLines);
+        return table(tRows, "Aging Report as of " + DateTime.Today.ToShortDateString(), mVPath,
+            new string[] { "Record", "Name", "0-30", "31-60", "61-90", "Over 90" }, -1, 10, 30, 10, 10, 10);
     }
 
     // the company's escrow balance and the escrow credits paid in
@@ -289,26 +268,33 @@ public class myReports
         List<string[]> tRows = getRows(new myDataAccess(connectionString),
             "SELECT ALARM_LICENSES.AlarmNo, PaymentDate, InvoiceNo, PaymentMethod, Amount FROM ALARM_LICENSES, ALARM_PAYMENTS WHERE ALARM_LICENSES.AlarmNo = ALARM_PAYMENTS.AlarmNo AND PaymentDate BETWEEN ? AND ? AND "
             + mLimitAccounts + " ORDER By PaymentDate, ALARM_LICENSES.AlarmNo",
-            date(mFrom, new DateTime(1900, 1, 1)), date(mThru, new DateTime(9999, 1, 1)));
-        return listWithTotal(tRows, 4, "Payment Tally " + mFrom + " - " + mThru, mVPath,
-            new string[] { "Record", "Date", "Invoice", "Method", "Amount" }, 10, 12, 10, 12);
+            from(mFrom), thru(mThru));
+        return table(tRows, "Payment Tally " + mFrom + " - " + mThru, mVPath,
+            new string[] { "Record", "Date", "Invoice", "Method", "Amount" }, 4, 10, 12, 10, 12);
     }
 
-    private static string listWithTotal(List<string[]> tRows, int tAmountColumn, string tTitle, string mVPath, string[] tHeader, params int[] tWidths)
+    // the rows under their header, with the total of one column when tTotalColumn >= 0; "" when there are none
+    private static string table(List<string[]> tRows, string tTitle, string mVPath, string[] tHeader, int tTotalColumn, params int[] tWidths)
     {
         if (tRows.Count == 0)
         {
             return "";
         }
         List<string> tLines = new List<string>();
-        tLines.Add(line(tHeader, tWidths));
+        if (tHeader != null)
+        {
+            tLines.Add(line(tHeader, tWidths));
+        }
         decimal tTotal = 0;
         foreach (string[] tRow in tRows)
         {
             tLines.Add(line(tRow, tWidths));
-            tTotal += Convert.ToDecimal(tRow[tAmountColumn]);
+            tTotal += tTotalColumn < 0 ? 0 : Convert.ToDecimal(tRow[tTotalColumn]);
         }
-        tLines.Add("Total: " + tTotal.ToString("C"));
+        if (tTotalColumn >= 0)
+        {
+            tLines.Add("Total: " + tTotal.ToString("C"));
+        }
         return writePDF(mVPath, tTitle, tLines);
     }
 
