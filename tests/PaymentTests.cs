@@ -67,7 +67,14 @@ public class PaymentTests : Site
     {
         SignIn();
         File.WriteAllText(config, content);
-        for (int i = 0; i < 120 && !Get("/ac/acDefaultMain2.aspx").Url.EndsWith("/ac/Default.aspx"); i++) Thread.Sleep(500);
+        for (int i = 0; i < 120 && !Restarted(); i++) Thread.Sleep(500);
+    }
+
+    // a request cut off while the site restarts means it has not restarted yet
+    bool Restarted()
+    {
+        try { return Get("/ac/acDefaultMain2.aspx").Url.EndsWith("/ac/Default.aspx"); }
+        catch (AggregateException) { return false; }
     }
 
     [Fact]
