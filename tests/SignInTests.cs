@@ -18,6 +18,9 @@ public class SignInTests : Site
     [Fact]
     public void WrongOrEmptyPasswordIsRefused()
     {
+        // with no session yet, pages send the browser to the start and sign-in pages
+        Assert.Equal(Base + "/Default.aspx", Get("/ac/acEditARAccount.aspx").Url);
+        Assert.EndsWith("/ac/Default.aspx", Get("/ac/acReset.aspx").Url);
         Assert.Equal("Invalid Signon/Password", SignIn("AC100", "wrong").Label("lblFailed"));
         Assert.Equal("Invalid Signon/Password", SignIn("AC999", "secret123").Label("lblFailed"));
         Assert.Equal("Account # Invalid Account/Password", SignIn("AC100", "").Label("lblFailed"));

@@ -14,11 +14,11 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
     {
         try
         {
-            data = new myDataAccess(Session["connectionString"].ToString());
             if (Session["connectionString"] == null || Session["connectionString"].ToString().Equals(""))
             {
                 Response.Redirect("../Default.aspx");
             }
+            data = new myDataAccess(Session["connectionString"].ToString());
             if (!IsPostBack)
             {
                 if (Session["AlarmNo"].ToString().Equals("") && !Session["MessageWhenDone"].ToString().Equals(""))

@@ -55,6 +55,10 @@ public partial class ac_acReset : System.Web.UI.Page
     /// <param name="e"></param>
     protected void Page_Load(Object sender, EventArgs e)
     {
+        if (Session["ACNumber"] == null)
+        {
+            Response.Redirect("Default.aspx");
+        }
 
         txtAccount.Text = Session["ACNumber"].ToString();
         txtAccount.Enabled = false;
