@@ -82,6 +82,7 @@ public class SearchTests : Site
         Assert.Contains("AR1002", ccn);
         Assert.Contains("Jones", ccn);
         Assert.Contains("No Case Number information found for C00-0000", Get("/ac/drilldown.aspx?CCN=C00-0000").Text);
+        Assert.Contains("No Case Number information found for C00&amp;1", Get("/ac/drilldown.aspx?CCN=C00%261").Html);
         Assert.Contains("Appeal", PdfText(Bytes("/ac/drilldown.aspx?Hearing=AR1001")));
         Assert.Contains("No Hearing information found for AR1002", Get("/ac/drilldown.aspx?Hearing=AR1002").Text);
     }

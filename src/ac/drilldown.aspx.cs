@@ -56,9 +56,13 @@ public partial class ac_Drilldown : System.Web.UI.Page
             }
             else
             {
-                Response.Write("No Hearing information found for " + mPassedIn);
+                Response.Write("No Hearing information found for " + Server.HtmlEncode(mPassedIn));
                 Response.End();
             }
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception er)
         {
@@ -96,10 +100,14 @@ public partial class ac_Drilldown : System.Web.UI.Page
             }
             else
             {
-                Response.Write("No Case Number information found for " + mPassedIn);
+                Response.Write("No Case Number information found for " + Server.HtmlEncode(mPassedIn));
                 Response.End();
             }
 
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception er)
         {
@@ -136,6 +144,10 @@ public partial class ac_Drilldown : System.Web.UI.Page
                 Response.Redirect(puUrl, true);
             }
             myData = null;
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception er)
         {
