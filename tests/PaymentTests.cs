@@ -29,8 +29,9 @@ public class PaymentTests : Site
     {
         SignIn();
         Approve();
-        var receipt = Submit(Choose(2), Card);
+        var receipt = Submit(Choose(2), Card.Append(("txtCCAddress", "Unit 2 & 3, 100 Main St")).ToArray());
         Assert.EndsWith("/ac/acOnline3.aspx", receipt.Url);
+        Assert.Contains("\"BillingAddress\": \"Unit 2 & 3, 100 Main St\"", new HttpClient().GetStringAsync(Gateway + "/charges").Result);
         string transaction = receipt.Label("lblReferenceNumber");
         Assert.Matches("^TX\\d+$", transaction);
         Assert.Equal("6001,6002", receipt.Label("lblInvoicesPaid"));

@@ -431,6 +431,10 @@ public partial class ac_acOnline2 : System.Web.UI.Page
 
 
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (System.Exception a)
         {
 
@@ -483,9 +487,9 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             string merchantPassword = System.Configuration.ConfigurationManager.AppSettings["MerchantPassword"].ToString();
             string merchantSettlementCode = System.Configuration.ConfigurationManager.AppSettings["MerchantSettlementCode"].ToString();
 
-            string l2gPost = "L2GMerchantCode=" + merchantCode;
-            l2gPost = l2gPost + "&Password=" + merchantPassword;
-            l2gPost = l2gPost + "&SettleMerchantCode=" + merchantSettlementCode;
+            string l2gPost = "L2GMerchantCode=" + HttpUtility.UrlEncode(merchantCode);
+            l2gPost = l2gPost + "&Password=" + HttpUtility.UrlEncode(merchantPassword);
+            l2gPost = l2gPost + "&SettleMerchantCode=" + HttpUtility.UrlEncode(merchantSettlementCode);
 
             string tTransactionAmount = Session["AmountPaid"].ToString();
             string tMerchantAmount = tTransactionAmount;
@@ -498,19 +502,19 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             string tBillingZip = c1txtZip.Text;
             string tUserPart1 = Session["InvoicesPaid"].ToString();
 
-            l2gPost = l2gPost + "&TransactionAmount=" + tTransactionAmount;
-            l2gPost = l2gPost + "&MerchantAmount=" + tMerchantAmount;
-            l2gPost = l2gPost + "&ConvenienceFee=" + tConvenienceFee;
-            l2gPost = l2gPost + "&AccountNumber=" + tAccountNumber;
-            l2gPost = l2gPost + "&ExpirationMonth=" + tExpirationMonth;
-            l2gPost = l2gPost + "&ExpirationYear=" + tExpirationYear;
-            l2gPost = l2gPost + "&BillingAddress=" + tBillingAddress;
-            l2gPost = l2gPost + "&BillingZip=" + tBillingZip;
-            l2gPost = l2gPost + "&UserPart1=" + tUserPart1;
-            l2gPost = l2gPost + "&UserPart2=" + mACNumber;
+            l2gPost = l2gPost + "&TransactionAmount=" + HttpUtility.UrlEncode(tTransactionAmount);
+            l2gPost = l2gPost + "&MerchantAmount=" + HttpUtility.UrlEncode(tMerchantAmount);
+            l2gPost = l2gPost + "&ConvenienceFee=" + HttpUtility.UrlEncode(tConvenienceFee);
+            l2gPost = l2gPost + "&AccountNumber=" + HttpUtility.UrlEncode(tAccountNumber);
+            l2gPost = l2gPost + "&ExpirationMonth=" + HttpUtility.UrlEncode(tExpirationMonth);
+            l2gPost = l2gPost + "&ExpirationYear=" + HttpUtility.UrlEncode(tExpirationYear);
+            l2gPost = l2gPost + "&BillingAddress=" + HttpUtility.UrlEncode(tBillingAddress);
+            l2gPost = l2gPost + "&BillingZip=" + HttpUtility.UrlEncode(tBillingZip);
+            l2gPost = l2gPost + "&UserPart1=" + HttpUtility.UrlEncode(tUserPart1);
+            l2gPost = l2gPost + "&UserPart2=" + HttpUtility.UrlEncode(mACNumber);
             if (ConfigurationManager.AppSettings["Use_CVV_Code"].ToString().ToUpper().Equals("TRUE"))
             {
-                l2gPost = l2gPost + "&CVV2=" + txtCVV.Text.Trim();
+                l2gPost = l2gPost + "&CVV2=" + HttpUtility.UrlEncode(txtCVV.Text.Trim());
             }
 
             ASCIIEncoding encoding = new ASCIIEncoding();
@@ -535,6 +539,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             //read back result into string for analysis
             StreamReader streamRead = new StreamReader(streamResponse);
             string resultText = streamRead.ReadToEnd();
+            streamRead.Close();
             webresponse.Close();
 
             //test the result
