@@ -96,17 +96,20 @@ public partial class contactUs : System.Web.UI.Page
             emailTo = System.Configuration.ConfigurationManager.AppSettings["ContactUsEmail"].ToString();
             SMTPServer = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"].ToString();
 
-            MailMessage m = new MailMessage();
+            using (MailMessage m = new MailMessage())
+            {
+                m.From = new MailAddress(mEMail);
+                m.To.Add(new MailAddress(emailTo));
+                m.Subject = "Web Contact Request";
+                m.Body = bodyTxt;
 
-            m.From = new MailAddress(mEMail);
-            m.To.Add(new MailAddress(emailTo));
-            m.Subject = "Web Contact Request";
-            m.Body = bodyTxt;
+                using (SmtpClient smtp = new SmtpClient())
+                {
+                    smtp.Host = SMTPServer;
 
-            SmtpClient smtp = new SmtpClient();
-            smtp.Host = SMTPServer;
-
-            smtp.Send(m);
+                    smtp.Send(m);
+                }
+            }
 
             //clear fields and send message to user
             txtEmail.Text = "";
