@@ -74,14 +74,14 @@ public partial class ac_Default : System.Web.UI.Page
 
             Session["ACName"] = mName;
 
-            myReports mlp = new myReports();
+            myReports myPrinter = new myReports();
 
             String mWebPath = Server.MapPath("../web.config");
-            String mFile = mlp.getFileName(mAccount);
-            String mPDFPath = mlp.getPDFPath(mWebPath, mFile);
-            mlp.blockNag(mPDFPath);
+            String mFile = myPrinter.getFileName(mAccount);
+            String mPDFPath = myPrinter.getPDFPath(mWebPath, mFile);
+            myPrinter.blockNag(mPDFPath);
 
-            mlp = null;
+            myPrinter = null;
                         
             String mAccountLiteral = mAccount.Replace("'", "''");
             Session["ACLimitAccounts"] = " (ALARM_LICENSES.MonitoredBy = '" + mAccountLiteral + "' OR ALARM_LICENSES.SoldBy = '" + mAccountLiteral + "' OR ALARM_LICENSES.ServicedBy = '" + mAccountLiteral + "' OR ALARM_LICENSES.InstalledBy = '" + mAccountLiteral + "') ";

@@ -33,8 +33,8 @@ public partial class RegForm_RegFormPreview : System.Web.UI.Page
 
         if (!mResult.Equals(""))
         {
-            string puUrl = "../PDFs/" + mFileName + ".pdf";
-            c1rpt.ContentUrl = puUrl;
+            string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+            c1rpt.ContentUrl = pdfUrl;
         }
     }
 }

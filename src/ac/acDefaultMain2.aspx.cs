@@ -26,25 +26,25 @@ public partial class ac_acDefaultMain2 : System.Web.UI.Page
             Response.Expires = -1;
         }
 
-        myDataAccess myReader = new myDataAccess(Session["connectionString"].ToString());
-        string mCompanyName = myReader.getOneField("SELECT CompanyName FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", false);
-        string[] mInfo = myReader.getXXFields("SELECT StrNum + ' ' + FullStreet As tAddress, City, State, Zip FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", 4);
+        myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
+        string mCompanyName = myData.getOneField("SELECT CompanyName FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", false);
+        string[] mInfo = myData.getXXFields("SELECT StrNum + ' ' + FullStreet As tAddress, City, State, Zip FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", 4);
 
         lblAccount.Text = Session["ACNumber"].ToString();
 
         lblNameAddress.Text = mCompanyName + "<br>" + mInfo[0] + "<br>" + mInfo[1].ToString() + ", " + mInfo[2].ToString() + " " + mInfo[3].ToString();
 
         // total number of accounts linked
-        string mResult = myReader.getOneField("SELECT COUNT(*) As tCnt FROM ALARM_LICENSES WHERE " + Session["ACLimitAccounts"].ToString(), true);
+        string mResult = myData.getOneField("SELECT COUNT(*) As tCnt FROM ALARM_LICENSES WHERE " + Session["ACLimitAccounts"].ToString(), true);
         lblAccounts.Text = mResult;
-        mResult = myReader.getOneField("SELECT COUNT(*) As tCnt FROM ALARM_LICENSES, ALARM_RESPONSES WHERE ALARM_LICENSES.AlarmNo = ALARM_RESPONSES.AlarmNo AND ALARM_RESPONSES.IgnoreAlarm = 0 AND " + Session["ACLimitAccounts"].ToString(), true);
+        mResult = myData.getOneField("SELECT COUNT(*) As tCnt FROM ALARM_LICENSES, ALARM_RESPONSES WHERE ALARM_LICENSES.AlarmNo = ALARM_RESPONSES.AlarmNo AND ALARM_RESPONSES.IgnoreAlarm = 0 AND " + Session["ACLimitAccounts"].ToString(), true);
         lblARFAs.Text = mResult;
 
         // total outstanding
-        double mValue = Convert.ToDouble(myReader.getOneField("SELECT SUM(Charge - ((payment - refund) + Adjudication)) As tOwed FROM ALARM_LICENSES, ALARM_ACTIONS WHERE ALARM_LICENSES.AlarmNo = ALARM_ACTIONS.AlarmNo AND ALARM_ACTIONS.Charge > 0 AND " + Session["ACLimitAccounts"].ToString(),true));
+        double mValue = Convert.ToDouble(myData.getOneField("SELECT SUM(Charge - ((payment - refund) + Adjudication)) As tOwed FROM ALARM_LICENSES, ALARM_ACTIONS WHERE ALARM_LICENSES.AlarmNo = ALARM_ACTIONS.AlarmNo AND ALARM_ACTIONS.Charge > 0 AND " + Session["ACLimitAccounts"].ToString(),true));
         lblAROutstanding.Text = mValue.ToString("C");
 
-        double mAmtDue = Convert.ToDouble(myReader.getOneField("SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed FROM ALARM_ACTIONS WHERE Charge > 0 AND LicType = 'AC' AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", true));
+        double mAmtDue = Convert.ToDouble(myData.getOneField("SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed FROM ALARM_ACTIONS WHERE Charge > 0 AND LicType = 'AC' AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", true));
         lblOwed.Text = mAmtDue.ToString("C");
     }
 }

@@ -348,14 +348,14 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
         }
         return retValue;
     }
-    protected void FixFirstName(String LicType)
+    protected void FixFirstName(String LocationType)
     {
         //use the location type to determin whether or not we need a first (private)
         //name
 
-       String tLicenseNum = data.getOneField(@"SELECT NeedFirstName FROM LU2_LICENSE_FEE WHERE LicenseType = '"
-           + LicType.Replace("'", "''") + "'",true);
-       if (!tLicenseNum.Equals("0")) 
+       String tNeedFirstName = data.getOneField(@"SELECT NeedFirstName FROM LU2_LICENSE_FEE WHERE LicenseType = '"
+           + LocationType.Replace("'", "''") + "'",true);
+       if (!tNeedFirstName.Equals("0")) 
        {
            //so we need the first name
            this.txtFirstName.Visible = true;

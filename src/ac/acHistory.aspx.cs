@@ -16,21 +16,21 @@ public partial class ac_acHistory : System.Web.UI.Page
             return;
         }
         myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
-        string filePath = Session["ACNumber"].ToString();
+        string mACNumber = Session["ACNumber"].ToString();
         string licType = "AC";
         myHistory myHistory = new myHistory(myData);
 
         // obtain the path to save the PDF file in
         string mWEBPath = Server.MapPath("../web.config");
         myReports myPrinter = new myReports();
-        string mFileName = myPrinter.getFileName(filePath);
+        string mFileName = myPrinter.getFileName(mACNumber);
         string mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
 
-        string mResult = myHistory.doHistory("<Default>", myHistory.HistoryOrder.AlarmNo, myHistory.HistoryType.person_detail_condensed, filePath, licType, null, 0, "", "", true, true, true, false, false, false, false, true, true, true, true, true, true, false, false, 0, mVPath, false, false);
+        string mResult = myHistory.doHistory("<Default>", myHistory.HistoryOrder.AlarmNo, myHistory.HistoryType.person_detail_condensed, mACNumber, licType, null, 0, "", "", true, true, true, false, false, false, false, true, true, true, true, true, true, false, false, 0, mVPath, false, false);
         if (!mResult.Equals(""))
         {
-            string pUrl = "../PDFs/" + mFileName + ".pdf";
-            c1rpt.ContentUrl = pUrl;
+            string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+            c1rpt.ContentUrl = pdfUrl;
         }
 
     }

@@ -19,17 +19,17 @@ public partial class ac_acOnline1 : System.Web.UI.Page
         }
         if (!IsPostBack)
         {
-            myDataAccess myReader = new myDataAccess(Session["connectionString"].ToString());
+            myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
 
             // obtain company name
-            string mCompanyName = myReader.getOneField("SELECT CompanyName FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", false);
-            string[] mInfo = myReader.getXXFields("SELECT StrNum + ' ' + FullStreet As tAddress, City, State, Zip FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", 4);
+            string mCompanyName = myData.getOneField("SELECT CompanyName FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", false);
+            string[] mInfo = myData.getXXFields("SELECT StrNum + ' ' + FullStreet As tAddress, City, State, Zip FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", 4);
 
             lblAccount.Text = Session["ACNumber"].ToString();
             lblNameAddress.Text = mCompanyName + "<br>" + mInfo[0] + "<br>" + mInfo[1].ToString() + ", " + mInfo[2].ToString() + " " + mInfo[3].ToString();
 
             // total outstanding
-            string mResult = myReader.getOneField("SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed FROM ALARM_ACTIONS WHERE Charge > 0 AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'",true);
+            string mResult = myData.getOneField("SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed FROM ALARM_ACTIONS WHERE Charge > 0 AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'",true);
             if (mResult.Equals(""))
             {
                 mResult = "0";
@@ -38,7 +38,7 @@ public partial class ac_acOnline1 : System.Web.UI.Page
 
             lblNote.Text = "";
             // determine how many true outstanding invoices on file
-            OleDbDataReader myDataReader = myReader.myDataReader("SELECT InvoiceNo, LetterType, Charge, charge - ((payment - refund) + adjudication) As tOwed, ActionDate FROM ALARM_ACTIONS WHERE Charge > 0 AND IsOutstanding <> 0 AND LicType = 'AC' AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'");
+            OleDbDataReader myDataReader = myData.myDataReader("SELECT InvoiceNo, LetterType, Charge, charge - ((payment - refund) + adjudication) As tOwed, ActionDate FROM ALARM_ACTIONS WHERE Charge > 0 AND IsOutstanding <> 0 AND LicType = 'AC' AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'");
             if (!myDataReader.HasRows)
             {
                 lblNote.Text = "No oustanding invoices found at this time";
@@ -48,7 +48,7 @@ public partial class ac_acOnline1 : System.Web.UI.Page
             }
     
             myDataReader.Close();
-            OleDbDataAdapter myAdapter = myReader.myDataAdapter("SELECT InvoiceNo, LetterType, Charge, charge - ((payment - refund) + adjudication) As tOwed, ActionDate FROM ALARM_ACTIONS WHERE Charge > 0 AND IsOutstanding <> 0 AND LicType = 'AC' AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'");
+            OleDbDataAdapter myAdapter = myData.myDataAdapter("SELECT InvoiceNo, LetterType, Charge, charge - ((payment - refund) + adjudication) As tOwed, ActionDate FROM ALARM_ACTIONS WHERE Charge > 0 AND IsOutstanding <> 0 AND LicType = 'AC' AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'");
             
             DataSet myDataSet = new DataSet();
             myAdapter.Fill(myDataSet, "data");

@@ -25,8 +25,8 @@ public partial class ac_acResults : System.Web.UI.Page
 
                     myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
 
-                    string mAccountType = myData.getOneField("SELECT AlarmNo FROM ALARM_LICENSES WHERE AlarmNo = '" + Session["mSearch"].ToString().Replace("'", "''") + "' AND " + Session["ACLimitAccounts"].ToString(), false);
-                    if (mAccountType.Equals(""))
+                    string mAlarmNo = myData.getOneField("SELECT AlarmNo FROM ALARM_LICENSES WHERE AlarmNo = '" + Session["mSearch"].ToString().Replace("'", "''") + "' AND " + Session["ACLimitAccounts"].ToString(), false);
+                    if (mAlarmNo.Equals(""))
                     {
                         myData = null;
                         Session["Error"] = "The Account " + Session["mSearch"].ToString() + " is not currently associated with your alarm company";
@@ -34,13 +34,13 @@ public partial class ac_acResults : System.Web.UI.Page
                         return;
                     }
           
-                    string filePath = Session["ACNumber"].ToString();
+                    string mACNumber = Session["ACNumber"].ToString();
 
                     myReport = new myReports();
 
                     // obtain the path to save the PDF file in
                     string mWEBPath = Server.MapPath("../web.config");
-                    string mFileName = myReport.getFileName(filePath);
+                    string mFileName = myReport.getFileName(mACNumber);
                     string mVPath = myReport.getPDFPath(mWEBPath, mFileName);
 
                     // change the HistoryType parameter to reflect the type of report you want to do
@@ -50,8 +50,8 @@ public partial class ac_acResults : System.Web.UI.Page
                     string mResult = mHistory.doHistory("<Default>",myHistory.HistoryOrder.AlarmNo,myHistory.HistoryType.one_line_all_cases, Session["mSearch"].ToString(), "AR", null, 0, "", "", true, true, true, true, true, true, true, true, true, true, true, true, true, false, false, 0, mVPath, false, false);
                     if (!mResult.Equals(""))
                     {
-                        string puUrl = "../PDFs/" + mFileName + ".pdf";
-                        c1rpt.ContentUrl = puUrl;
+                        string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+                        c1rpt.ContentUrl = pdfUrl;
                     }
                     myData = null;
                 }
@@ -71,18 +71,18 @@ public partial class ac_acResults : System.Web.UI.Page
                     string mSearch = Session["mSearch"].ToString();
                     string mWhich = Session["mWhich"].ToString();
                     string connectionString = Session["connectionString"].ToString();
-                    string filePath = Session["ACNumber"].ToString();
+                    string mACNumber = Session["ACNumber"].ToString();
 
                     // obtain the path to save the PDF file in
                     string mWEBPath = Server.MapPath("../web.config");
-                    string mFileName = myReport.getFileName(filePath);
+                    string mFileName = myReport.getFileName(mACNumber);
                     string mVPath = myReport.getPDFPath(mWEBPath, mFileName);
 
                     string mResult = myReport.accountsList(mSearch, mWhich, connectionString, mVPath, Session["ACLimitAccounts"].ToString());
                     if (!mResult.Equals(""))
                     {
-                        string pUrl = "../PDFs/" + mFileName + ".pdf";
-                        c1rpt.ContentUrl = pUrl;
+                        string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+                        c1rpt.ContentUrl = pdfUrl;
 
                         // derive the CSV file
                         string csvFileName = System.IO.Path.ChangeExtension(mResult, ".csv");
@@ -122,7 +122,7 @@ public partial class ac_acResults : System.Web.UI.Page
             try
             {
                 // obtain the necessary variables
-                string filePath = Session["ACNumber"].ToString();
+                string mACNumber = Session["ACNumber"].ToString();
                 string connectionString = Session["connectionString"].ToString();
           
                 myReports myPrinter = new myReports();
@@ -134,14 +134,14 @@ public partial class ac_acResults : System.Web.UI.Page
                 string mVPath = "";
                 string mResult = "";
                 mWEBPath = Server.MapPath("../web.config");
-                mFileName = myPrinter.getFileName(filePath);
+                mFileName = myPrinter.getFileName(mACNumber);
                 mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
                 switch (mReport)
                 {
                     case "Alarm_Statistics":
 
                         mWEBPath = Server.MapPath("../web.config");
-                        mFileName = myPrinter.getFileName(filePath);
+                        mFileName = myPrinter.getFileName(mACNumber);
                         mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
 
                         Session["dtFrom"] = mFrom;
@@ -150,7 +150,7 @@ public partial class ac_acResults : System.Web.UI.Page
                         break;
                     case "Top_Offenders":
                         mWEBPath = Server.MapPath("../web.config");
-                        mFileName = myPrinter.getFileName(filePath);
+                        mFileName = myPrinter.getFileName(mACNumber);
                         mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
 
                         Session["dtFrom"] = mFrom;
@@ -177,7 +177,7 @@ public partial class ac_acResults : System.Web.UI.Page
                         break;
                     
                     case "Escrow_Report":
-                        mResult = myPrinter.escrowReport("<Default>", filePath, mVPath, connectionString);
+                        mResult = myPrinter.escrowReport("<Default>", mACNumber, mVPath, connectionString);
                         break;
                     
                     case "Payment_Tally":
@@ -192,8 +192,8 @@ public partial class ac_acResults : System.Web.UI.Page
 
                 if (!mResult.Equals(""))
                 {
-                    string puUrl = "../PDFs/" + mFileName + ".pdf";
-                    c1rpt.ContentUrl = puUrl;
+                    string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+                    c1rpt.ContentUrl = pdfUrl;
                 }
                 else
                 {

@@ -271,58 +271,58 @@ public partial class ac_acOnline2 : System.Web.UI.Page
 
         try
         {
-            string whichOnlinePayment2 = "Link2Gov";
+            string whichOnlinePayment = "Link2Gov";
 
             if (System.Configuration.ConfigurationManager.AppSettings["WhichOnlinePayment"] != null)
             {
-                whichOnlinePayment2 = System.Configuration.ConfigurationManager.AppSettings["WhichOnlinePayment"].ToString();
+                whichOnlinePayment = System.Configuration.ConfigurationManager.AppSettings["WhichOnlinePayment"].ToString();
             }
 
-            switch (whichOnlinePayment2.ToUpper())
+            switch (whichOnlinePayment.ToUpper())
             {
                 case "POINTANDPAY":
-                    myPointAndPay ns = new myPointAndPay();
+                    myPointAndPay pointAndPay = new myPointAndPay();
                     string tYear = cbYear.Text;
                     tYear = tYear.Substring(2, 2);
                     string tMonth = (cbMonth.SelectedIndex + 1).ToString("00");
                     string ExpDate = tMonth + tYear;
-                    isSuccess = ns.SendRequest(c1txtCCNumber.Text, ExpDate,
+                    isSuccess = pointAndPay.SendRequest(c1txtCCNumber.Text, ExpDate,
                         lblTotalPaid.Text, txtCCLastName.Text.ToUpper().Trim(), txtCCFirstName.Text.ToUpper().Trim(),
                         txtCCAddress.Text.ToUpper().Trim(), txtCCCity.Text.ToUpper().Trim(),
                             txtCCState.Text.ToUpper().Trim(), c1txtZip.Text.ToUpper().Trim(), "" + txtCVV.Text.Trim());
 
                     if (!isSuccess)
                     {
-                        lblError.Text = ns.Error;
+                        lblError.Text = pointAndPay.Error;
                     }
                     else
                     {
-                        Session["TransactionID"] = ns.TransactionCode;
-                        mTransactionID = ns.TransactionCode;
+                        Session["TransactionID"] = pointAndPay.TransactionCode;
+                        mTransactionID = pointAndPay.TransactionCode;
                     }
-                    ns = null;
+                    pointAndPay = null;
                     break;
                 case "AUTHORIZENET":
-                    myAuthorizeNet an = new myAuthorizeNet();
+                    myAuthorizeNet authorizeNet = new myAuthorizeNet();
                     string mInvoices = Session["InvoicesPaid"].ToString();
                     string tYear2 = cbYear.Text;
                     tYear2 = tYear2.Substring(2, 2);
                     string tMonth2 = (cbMonth.SelectedIndex + 1).ToString("00");
                     string ExpDate2 = tMonth2 + tYear2;
-                    isSuccess = an.SendRequest(c1txtCCNumber.Text, ExpDate2,
+                    isSuccess = authorizeNet.SendRequest(c1txtCCNumber.Text, ExpDate2,
                         lblTotalPaid.Text, txtCCLastName.Text.ToUpper().Trim(), txtCCFirstName.Text.ToUpper().Trim(),
                         txtCCAddress.Text.ToUpper().Trim(), txtCCCity.Text.ToUpper().Trim(),
                             txtCCState.Text.ToUpper().Trim(), c1txtZip.Text.ToUpper().Trim(), mInvoices, mACNumber, "" + txtCVV.Text.Trim());
                     if (!isSuccess)
                     {
-                        lblError.Text = an.Error;
+                        lblError.Text = authorizeNet.Error;
                     }
                     else
                     {
-                        Session["TransactionID"] = an.TransactionCode;
-                        mTransactionID = an.TransactionCode;
+                        Session["TransactionID"] = authorizeNet.TransactionCode;
+                        mTransactionID = authorizeNet.TransactionCode;
                     }
-                    an = null;
+                    authorizeNet = null;
                     break;
                 case "LINK2GOV":
                     isSuccess = runLink2Gov();
@@ -522,15 +522,15 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             //Build the post string
             string postData = l2gPost;
 
-            byte[] data2 = encoding.GetBytes(postData);
+            byte[] postBytes = encoding.GetBytes(postData);
 
             HttpWebRequest webrequest = (HttpWebRequest)WebRequest.Create(url);
             webrequest.Method = "POST";
             webrequest.ContentType = "application/x-www-form-urlencoded";
-            webrequest.ContentLength = data2.Length;
+            webrequest.ContentLength = postBytes.Length;
 
             Stream newStream = webrequest.GetRequestStream();
-            newStream.Write(data2, 0, data2.Length);
+            newStream.Write(postBytes, 0, postBytes.Length);
             newStream.Close();
 
             HttpWebResponse webresponse = (HttpWebResponse)webrequest.GetResponse();

@@ -83,9 +83,9 @@ public partial class ac_acReset : System.Web.UI.Page
 
         string passwdEntered = txtNewPassword.Text;//get and store entered password
 
-        string dbPasswd = txtNewPassword2.Text; // get and store the verification entry
+        string passwdVerification = txtNewPassword2.Text; // get and store the verification entry
 
-        if (!passwdEntered.Equals(dbPasswd))//test if they're same and if not do the following
+        if (!passwdEntered.Equals(passwdVerification))//test if they're same and if not do the following
         {
 
             lblNote.Text = "New password must match verification";

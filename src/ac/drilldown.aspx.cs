@@ -39,20 +39,20 @@ public partial class ac_Drilldown : System.Web.UI.Page
         try
         {
             // supply the individual with the appropriate pdf file
-            string filePath = Session["ACNumber"].ToString();
+            string mACNumber = Session["ACNumber"].ToString();
             myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
             myReports myPrinter = new myReports();
 
             // obtain the path to save the PDF file in
             string mWEBPath = Server.MapPath("../web.config");
-            string mFileName = myPrinter.getFileName(filePath);
+            string mFileName = myPrinter.getFileName(mACNumber);
             string mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
 
             string mResult = myPrinter.doHearing(mPassedIn, myData, mVPath);
             if (!mResult.Equals(""))
             {
-                string puUrl = "../PDFs/" + mFileName + ".pdf";
-                Response.Redirect(puUrl, true);
+                string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+                Response.Redirect(pdfUrl, true);
             }
             else
             {
@@ -76,13 +76,13 @@ public partial class ac_Drilldown : System.Web.UI.Page
         try
         {
             // supply the individual with the appropriate pdf file
-            string filePath = Session["ACNumber"].ToString();
+            string mACNumber = Session["ACNumber"].ToString();
             myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
             myReports myPrinter = new myReports();
 
             // obtain the path to save the PDF file in
             string mWEBPath = Server.MapPath("../web.config");
-            string mFileName = myPrinter.getFileName(filePath);
+            string mFileName = myPrinter.getFileName(mACNumber);
             string mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
 
             Session["dtFrom"] = "";
@@ -95,8 +95,8 @@ public partial class ac_Drilldown : System.Web.UI.Page
             myPrinter = null;
             if (!mResult.Equals(""))
             {
-                string puUrl = "../PDFs/" + mFileName + ".pdf";
-                Response.Redirect(puUrl, true);
+                string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+                Response.Redirect(pdfUrl, true);
             }
             else
             {
@@ -123,13 +123,13 @@ public partial class ac_Drilldown : System.Web.UI.Page
         {
 
             // supply the individual with the appropriate pdf file
-            string filePath = Session["ACNumber"].ToString();
+            string mACNumber = Session["ACNumber"].ToString();
             myDataAccess myData = new myDataAccess(Session["connectionString"].ToString());
             myReports myPrinter = new myReports();
 
             // obtain the path to save the PDF file in
             string mWEBPath = Server.MapPath("../web.config");
-            string mFileName = myPrinter.getFileName(filePath);
+            string mFileName = myPrinter.getFileName(mACNumber);
             string mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
 
             Session["dtFrom"] = "";
@@ -140,8 +140,8 @@ public partial class ac_Drilldown : System.Web.UI.Page
             string mResult = myHistory.doHistory("<Default>", myHistory.HistoryOrder.AlarmNo, myHistory.HistoryType.person_detail_condensed, mPassedIn, "AR", null, 0, "", "", true, true, true, true, true, true, false, true, true, true, true, true, true, false, false, 0, mVPath, false, false);
             if (!mResult.Equals(""))
             {
-                string puUrl = "../PDFs/" + mFileName + ".pdf";
-                Response.Redirect(puUrl, true);
+                string pdfUrl = "../PDFs/" + mFileName + ".pdf";
+                Response.Redirect(pdfUrl, true);
             }
             myData = null;
         }
