@@ -122,7 +122,7 @@ public partial class contactUs : System.Web.UI.Page
         }
         catch (System.Exception a)
         {
-            lblComment.Text = a.Message.ToString(); //notify user
+            lblComment.Text = a.Message; //notify user
         }
 
     }

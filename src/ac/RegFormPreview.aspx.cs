@@ -19,7 +19,6 @@ public partial class RegForm_RegFormPreview : System.Web.UI.Page
         }
         string mAlarmNo = Session["AlarmNo"].ToString();    //RECORD NUMBER
         string mLicType = "AR";                             //ALARM LICENSE
-        myDataAccess  myEngine = new myDataAccess(Session["connectionString"].ToString());
         myReports myPreview = new myReports();              //REPORTING OBJECT
         string mXML = Server.MapPath("../RegForm/RegFormTemplates.xml");   //PATH TO THE XML TEMPLATES
         //NAME OF THE DEFAULT REGISTRATION FORM

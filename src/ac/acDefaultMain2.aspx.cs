@@ -32,7 +32,7 @@ public partial class ac_acDefaultMain2 : System.Web.UI.Page
 
         lblAccount.Text = Session["ACNumber"].ToString();
 
-        lblNameAddress.Text = mCompanyName + "<br>" + mInfo[0] + "<br>" + mInfo[1].ToString() + ", " + mInfo[2].ToString() + " " + mInfo[3].ToString();
+        lblNameAddress.Text = mCompanyName + "<br>" + mInfo[0] + "<br>" + mInfo[1] + ", " + mInfo[2] + " " + mInfo[3];
 
         // total number of accounts linked
         string mResult = myData.getOneField("SELECT COUNT(*) As tCnt FROM ALARM_LICENSES WHERE " + Session["ACLimitAccounts"].ToString(), true);

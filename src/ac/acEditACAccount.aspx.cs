@@ -210,7 +210,7 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            Response.Write("An error occurred updating the alarm company account information<br />Error = " + ex.Message.ToString());
+            Response.Write("An error occurred updating the alarm company account information<br />Error = " + ex.Message);
             Response.End();
         }
 

@@ -143,7 +143,7 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            Response.Write("An error occurred loading the account screen" + "<br />" + "Err = " + ex.Message.ToString());
+            Response.Write("An error occurred loading the account screen" + "<br />" + "Err = " + ex.Message);
             Response.End();
         }
 
@@ -331,7 +331,7 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            Response.Write("An error occurred updating the account" + "<br />" + "Error = " + ex.Message.ToString());
+            Response.Write("An error occurred updating the account" + "<br />" + "Error = " + ex.Message);
             Response.End();
         }
 

@@ -26,7 +26,7 @@ public partial class ac_acOnline1 : System.Web.UI.Page
             string[] mInfo = myData.getXXFields("SELECT StrNum + ' ' + FullStreet As tAddress, City, State, Zip FROM ALARM_COMPANIES WHERE AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", 4);
 
             lblAccount.Text = Session["ACNumber"].ToString();
-            lblNameAddress.Text = mCompanyName + "<br>" + mInfo[0] + "<br>" + mInfo[1].ToString() + ", " + mInfo[2].ToString() + " " + mInfo[3].ToString();
+            lblNameAddress.Text = mCompanyName + "<br>" + mInfo[0] + "<br>" + mInfo[1] + ", " + mInfo[2] + " " + mInfo[3];
 
             // total outstanding
             string mResult = myData.getOneField("SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed FROM ALARM_ACTIONS WHERE Charge > 0 AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'",true);

@@ -24,10 +24,10 @@ public partial class ac_acOnline3 : System.Web.UI.Page
             myDataAccess data = new myDataAccess(Session["connectionString"].ToString());
             String[] aCompany = data.getXXFields(@"SELECT CompanyName As LastName, '' As FirstName FROM ALARM_COMPANIES WHERE AlarmNo = '"
                                                     + Session["ACNumber"].ToString().Replace("'", "''") + "'", 2);
-            String companyName = aCompany[0].ToString();
-            if (!aCompany[1].ToString().Equals(""))
+            String companyName = aCompany[0];
+            if (!aCompany[1].Equals(""))
             {
-                companyName = companyName + ", " + aCompany[1].ToString();
+                companyName = companyName + ", " + aCompany[1];
             }
 
             String[] aAddress = data.getXXFields(@"SELECT StrNum + ' ' + FullStreet As tAddress, City, State, Zip FROM ALARM_COMPANIES 
@@ -35,7 +35,7 @@ public partial class ac_acOnline3 : System.Web.UI.Page
                                                     + Session["ACNumber"].ToString().Replace("'", "''") + "'", 4);
 
             lblAccount.Text = Session["ACNumber"].ToString();
-            lblNameAddress.Text = companyName + "<br>" + aAddress[0] + "<br>" + aAddress[1].ToString() + ", " + aAddress[2].ToString() + " " + aAddress[3].ToString();
+            lblNameAddress.Text = companyName + "<br>" + aAddress[0] + "<br>" + aAddress[1] + ", " + aAddress[2] + " " + aAddress[3];
             lblFAs.Text = "";
             String tOwed = data.getOneField(@"SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed 
         FROM ALARM_ACTIONS WHERE LicType ='AC' AND Charge > 0 AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", true);

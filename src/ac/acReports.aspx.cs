@@ -26,18 +26,18 @@ public partial class ac_acReports : System.Web.UI.Page
         }
 
         // store the selected values in session variables.
-        Session["mReport"] = lbReports.SelectedItem.Value.ToString();
+        Session["mReport"] = lbReports.SelectedItem.Value;
         Session["dtFrom"] = c1dtFrom.Text;
         Session["dtThru"] = c1dtThru.Text;
         Session["iCnt"] = c1txtCnt.Value.ToString();
-        Session["GLE"] = cbOptions.SelectedItem.Value.ToString();
+        Session["GLE"] = cbOptions.SelectedItem.Value;
 
         Response.Redirect("acResults.aspx");
 
     }
     protected void lbReports_SelectedIndexChanged(object sender, EventArgs e)
     {
-        string mReport = lbReports.SelectedItem.Value.ToString();
+        string mReport = lbReports.SelectedItem.Value;
         switch (mReport)
         {
             case "Workload_Snapshot":

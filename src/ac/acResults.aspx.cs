@@ -10,7 +10,7 @@ public partial class ac_acResults : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!Session["mWhich"].ToString().Equals("") && !Session["mWhich"].ToString().Equals(""))
+        if (!Session["mWhich"].ToString().Equals(""))
         {
             myReports myReport = null;
             csvFile.NavigateUrl = "";
@@ -36,8 +36,6 @@ public partial class ac_acResults : System.Web.UI.Page
           
                     string mACNumber = Session["ACNumber"].ToString();
 
-                    myReport = new myReports();
-
                     // obtain the path to save the PDF file in
                     string mWEBPath = Server.MapPath("../web.config");
                     string mFileName = myReport.getFileName(mACNumber);
@@ -57,7 +55,7 @@ public partial class ac_acResults : System.Web.UI.Page
                 }
                 catch (Exception p)
                 {
-                    c1rpt.Controls.Add(new LiteralControl("An error occurred preparing this report<br />" + p.Message.ToString()));
+                    c1rpt.Controls.Add(new LiteralControl("An error occurred preparing this report<br />" + p.Message));
                 }
             }
             else
@@ -103,7 +101,7 @@ public partial class ac_acResults : System.Web.UI.Page
                 }
                 catch (Exception exe)
                 {
-                    Response.Write("An error occurred performing the search<br />Error = " + exe.Message.ToString());
+                    Response.Write("An error occurred performing the search<br />Error = " + exe.Message);
                     Response.End();
                 }
             }
@@ -139,20 +137,11 @@ public partial class ac_acResults : System.Web.UI.Page
                 switch (mReport)
                 {
                     case "Alarm_Statistics":
-
-                        mWEBPath = Server.MapPath("../web.config");
-                        mFileName = myPrinter.getFileName(mACNumber);
-                        mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
-
                         Session["dtFrom"] = mFrom;
                         Session["dtThru"] = mThru;
                         mResult = myPrinter.alarmStats("<Default>",mFrom, mThru, mVPath, connectionString, Session["ACLimitAccounts"].ToString());
                         break;
                     case "Top_Offenders":
-                        mWEBPath = Server.MapPath("../web.config");
-                        mFileName = myPrinter.getFileName(mACNumber);
-                        mVPath = myPrinter.getPDFPath(mWEBPath, mFileName);
-
                         Session["dtFrom"] = mFrom;
                         Session["dtThru"] = mThru;
 
@@ -210,7 +199,7 @@ public partial class ac_acResults : System.Web.UI.Page
             }
             catch (Exception myError)
             {
-                c1rpt.Controls.Add(new LiteralControl("An error occurred preparing this report<br />" + myError.Message.ToString()));
+                c1rpt.Controls.Add(new LiteralControl("An error occurred preparing this report<br />" + myError.Message));
             }
         }
 

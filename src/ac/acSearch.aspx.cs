@@ -60,7 +60,7 @@ public partial class ac_acSearch : System.Web.UI.Page
         }
         catch (Exception myException)
         {
-            Response.Write("An error occurred processing the radio button<br />" + myException.Message.ToString());
+            Response.Write("An error occurred processing the radio button<br />" + myException.Message);
             Response.End();
         }
     }
@@ -98,10 +98,9 @@ public partial class ac_acSearch : System.Web.UI.Page
             }
             if (opHistory.Checked)
             {
-                String mLicType = "AR";
                 Session["mWhich"] = "History";
                 Session["mSearch"] = txtSearch.Text;
-                Session["mLicType"] = mLicType;
+                Session["mLicType"] = "AR";
                 Response.Redirect("acResults.aspx");
             }
             if (opstatus.Checked)

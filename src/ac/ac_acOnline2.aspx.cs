@@ -142,7 +142,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
 
             //load data from db to controls
             lblAccount.Text = Session["ACNumber"].ToString();
-            lblNameAddress.Text = mName + "<br>" + mAddress[0] + "<br>" + mAddress[1].ToString() + ", " + mAddress[2].ToString() + " " + mAddress[3].ToString();
+            lblNameAddress.Text = mName + "<br>" + mAddress[0] + "<br>" + mAddress[1] + ", " + mAddress[2] + " " + mAddress[3];
 
             //test outstanding balance
             string OwedAmount = data.getOneField("SELECT SUM(Charge - ((payment - refund) + adjudication)) As tOwed FROM ALARM_ACTIONS WHERE LicType = 'AC' AND Charge > 0 AND AlarmNo = '" + Session["ACNumber"].ToString().Replace("'", "''") + "'", true);
@@ -152,7 +152,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             }
 
             //format the amount for display
-            lblOwed.Text = (Convert.ToDouble(OwedAmount)).ToString("C");
+            lblOwed.Text = Convert.ToDouble(OwedAmount).ToString("C");
 
             string mInvoices = Session["InvoicesPaid"].ToString();
             string mAmount = Session["AmountPaid"].ToString();
@@ -161,8 +161,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             lblInvoicesPaid.Text = mInvoices;
             lblTotalPaid.Text = mAmount;
 
-            string lblAllowed2 = ConfigurationManager.AppSettings["CreditCardNamesToShow"].ToString();
-            lblAllowed.Text = lblAllowed2; //ex: Visa/Mastercard
+            lblAllowed.Text = ConfigurationManager.AppSettings["CreditCardNamesToShow"].ToString(); //ex: Visa/Mastercard
 
             //Load Credit Card expirition bins
 
@@ -289,7 +288,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                     isSuccess = pointAndPay.SendRequest(c1txtCCNumber.Text, ExpDate,
                         lblTotalPaid.Text, txtCCLastName.Text.ToUpper().Trim(), txtCCFirstName.Text.ToUpper().Trim(),
                         txtCCAddress.Text.ToUpper().Trim(), txtCCCity.Text.ToUpper().Trim(),
-                            txtCCState.Text.ToUpper().Trim(), c1txtZip.Text.ToUpper().Trim(), "" + txtCVV.Text.Trim());
+                            txtCCState.Text.ToUpper().Trim(), c1txtZip.Text.ToUpper().Trim(), txtCVV.Text.Trim());
 
                     if (!isSuccess)
                     {
@@ -312,7 +311,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                     isSuccess = authorizeNet.SendRequest(c1txtCCNumber.Text, ExpDate2,
                         lblTotalPaid.Text, txtCCLastName.Text.ToUpper().Trim(), txtCCFirstName.Text.ToUpper().Trim(),
                         txtCCAddress.Text.ToUpper().Trim(), txtCCCity.Text.ToUpper().Trim(),
-                            txtCCState.Text.ToUpper().Trim(), c1txtZip.Text.ToUpper().Trim(), mInvoices, mACNumber, "" + txtCVV.Text.Trim());
+                            txtCCState.Text.ToUpper().Trim(), c1txtZip.Text.ToUpper().Trim(), mInvoices, mACNumber, txtCVV.Text.Trim());
                     if (!isSuccess)
                     {
                         lblError.Text = authorizeNet.Error;
@@ -351,20 +350,19 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                 foreach (string mInvoice in tInvoices)
                 {
                     //retrieve invoice no.
-                    string inv = (string)mInvoice.ToString();
-                    string invNo = long.Parse(inv, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+                    string invNo = long.Parse(mInvoice, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 
                     //retrieve original invoice amount for update and reference
                     double invOwed = Convert.ToDouble(data.getOneField("SELECT Charge - ((payment - refund) + adjudication) As tOwed FROM ALARM_ACTIONS WHERE InvoiceNo = " + invNo, true));
 
                     //post payment in record, if no outstanding then skip
-                    if (invOwed > (double)0)
+                    if (invOwed > 0)
                     {
                         //reduce total amt with its own balance to get overage remaining 
                         totalOverPaid -= invOwed;
 
                         //add payment rec.
-                        data.addPaymentRecord("<Default>", mACNumber, "AC", inv, invOwed, DateTime.Today.ToShortDateString(), mTransactionID, "Payment", "Online", "Online payment", "<N/A>", Session["connectionString"].ToString(), MySentBy);
+                        data.addPaymentRecord("<Default>", mACNumber, "AC", mInvoice, invOwed, DateTime.Today.ToShortDateString(), mTransactionID, "Payment", "Online", "Online payment", "<N/A>", Session["connectionString"].ToString(), MySentBy);
 
                         //update invoice record
                         data.UpdateRecord("UPDATE ALARM_ACTIONS Set payment = payment + " + invOwed.ToString() + ", IsOutstanding = 0, updated = " + data.searchDate(DateTime.Today.ToShortDateString()) + ", updatedby = '" + MySentBy.Replace("'", "''") + "' WHERE InvoiceNo = " + invNo);
@@ -373,7 +371,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                 }
 
                 //check if overpaid and add to escrow
-                if (totalOverPaid > (double)0)
+                if (totalOverPaid > 0)
                 {
                     //retrieve current escrow
                     double currEscrow = Convert.ToDouble(data.getOneField("SELECT Escrow FROM ALARM_COMPANIES WHERE AlarmNo = '" + mACNumber.Replace("'", "''") + "'", true));
@@ -401,10 +399,9 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                 DateTime nextDay = DateTime.Today;
                 string nextDayString = nextDay.AddDays(1).ToShortDateString();
 
-                string[] noteVals = new string[2];
-                noteVals = data.getXXFields("SELECT AutoCount1,Notes FROM ALARM_NOTES WHERE Agency = '<Default>' AND LetterType = 'Online Payment' AND ReminderDate = " + data.searchDate(nextDayString), 2);
-                string autoCount1 = noteVals[0].ToString().Trim();
-                string strNotes = noteVals[1].ToString().Trim();
+                string[] noteVals = data.getXXFields("SELECT AutoCount1,Notes FROM ALARM_NOTES WHERE Agency = '<Default>' AND LetterType = 'Online Payment' AND ReminderDate = " + data.searchDate(nextDayString), 2);
+                string autoCount1 = noteVals[0].Trim();
+                string strNotes = noteVals[1].Trim();
 
                 string noteAdded = "Account: " + mACNumber + "\r\nInvoices: " + mInvoices + "\r\nAmount: " + data.currency(mAmount);
 
@@ -445,7 +442,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                     string MyAlarmNumber = Session["ACNumber"].ToString();
                     string mInvoices = Session["InvoicesPaid"].ToString();
                     myDataAccess data = new myDataAccess(Session["connectionString"].ToString());
-                    data.addActionRecord("<Default>", MyAlarmNumber, "AC", "Online Payment Error", "0", "0", "0", "0", false, "", "", 0, 0, 0, "", "", 0, "", "Online payment error occurred in main error trap attempting to pay invoice(s) " + mInvoices + "\r\nError: " + a.Message.ToString(), "", "", 0, 0, 0);
+                    data.addActionRecord("<Default>", MyAlarmNumber, "AC", "Online Payment Error", "0", "0", "0", "0", false, "", "", 0, 0, 0, "", "", 0, "", "Online payment error occurred in main error trap attempting to pay invoice(s) " + mInvoices + "\r\nError: " + a.Message, "", "", 0, 0, 0);
                 }
             }
             catch
@@ -454,7 +451,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
 
             Session["Error"] = a.Message;
             btnSubmit.Enabled = true;
-            Response.Write("An error occurred paying online\r\n" + a.Message.ToString());
+            Response.Write("An error occurred paying online\r\n" + a.Message);
             Response.End();
 
         }
@@ -465,8 +462,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
     {
         for (int i = 0; i < r.Length; i++)
         {
-            string test1 = (string)r[i].ToString();
-            if (test1.IndexOf(mFind) > -1)
+            if (r[i].IndexOf(mFind) > -1)
             {
                 return i;
             }
@@ -520,9 +516,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             ASCIIEncoding encoding = new ASCIIEncoding();
 
             //Build the post string
-            string postData = l2gPost;
-
-            byte[] postBytes = encoding.GetBytes(postData);
+            byte[] postBytes = encoding.GetBytes(l2gPost);
 
             HttpWebRequest webrequest = (HttpWebRequest)WebRequest.Create(url);
             webrequest.Method = "POST";
@@ -573,7 +567,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             }
 
             //retrieve result. If there is an error return the error
-            string tResult = (String)(results[rRC].ToString());
+            string tResult = results[rRC];
             if (!tResult.Equals("RC=0"))
             {
                 string resultError = "";
@@ -582,7 +576,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                 int rError = getRow(results, "RCString=");
                 if (rError > -1)
                 {
-                    resultError = (String)(results[rError].ToString());
+                    resultError = results[rError];
                     resultError = resultError.Replace("RCString=", "");
                     lblError.Text = "Error = " + resultError;
                 }
@@ -603,7 +597,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
             int rTransID = getRow(results, "TransactionID=");
             if (rTransID > -1)
             {
-                string tTransID = results[rTransID].ToString();
+                string tTransID = results[rTransID];
                 mTransactionID = tTransID.Replace("TransactionID=", "");
             }
             Session["TransactionID"] = mTransactionID;
@@ -620,7 +614,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
                     string MyAlarmNumber = Session["ACNumber"].ToString();
                     string mInvoices = Session["InvoicesPaid"].ToString();
                     myDataAccess data = new myDataAccess(Session["connectionString"].ToString());
-                    data.addActionRecord("<Default>", MyAlarmNumber, "AC", "Online Payment Error", "0", "0", "0", "0", false, "", "", 0, 0, 0, "", "", 0, "", "Online payment error occurred attempting to pay through Link2Gov on invoice(s) " + mInvoices + "\r\nError: " + a.Message.ToString(), "", "", 0, 0, 0);
+                    data.addActionRecord("<Default>", MyAlarmNumber, "AC", "Online Payment Error", "0", "0", "0", "0", false, "", "", 0, 0, 0, "", "", 0, "", "Online payment error occurred attempting to pay through Link2Gov on invoice(s) " + mInvoices + "\r\nError: " + a.Message, "", "", 0, 0, 0);
                 }
             }
             catch
@@ -629,7 +623,7 @@ public partial class ac_acOnline2 : System.Web.UI.Page
 
             Session["Error"] = a.Message;
             btnSubmit.Enabled = true;
-            Response.Write("An error occurred paying online through Link2Gov\r\n" + a.Message.ToString());
+            Response.Write("An error occurred paying online through Link2Gov\r\n" + a.Message);
             Response.End();
 
         }

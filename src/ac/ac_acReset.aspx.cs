@@ -117,7 +117,7 @@ public partial class ac_acReset : System.Web.UI.Page
 
         catch (System.Exception a)
         {
-            Response.Write("An error occurred changing password\r\n" + a.Message.ToString());
+            Response.Write("An error occurred changing password\r\n" + a.Message);
             Response.End();
         }
 

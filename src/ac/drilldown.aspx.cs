@@ -14,7 +14,7 @@ public partial class ac_Drilldown : System.Web.UI.Page
         {
             string mRequested = Request.QueryString.ToString();
             string[] mReport = mRequested.Split("=".ToCharArray());
-            string mFieldVal = mReport[0].ToString();
+            string mFieldVal = mReport[0];
             string mValue = Request.QueryString[0].ToString();
 
             switch (mFieldVal)
@@ -66,7 +66,7 @@ public partial class ac_Drilldown : System.Web.UI.Page
         }
         catch (Exception er)
         {
-            Response.Write("An error occurred returning the requested PDF document\r\n" + er.Message.ToString());
+            Response.Write("An error occurred returning the requested PDF document\r\n" + er.Message);
             Response.End();
         }
     }
@@ -87,8 +87,6 @@ public partial class ac_Drilldown : System.Web.UI.Page
 
             Session["dtFrom"] = "";
             Session["dtThru"] = "";
-
-            myHistory myHistory = new myHistory(myData);
 
             string mResult = myPrinter.doCaseNo(mPassedIn, myData, mVPath);
             myData = null;
@@ -111,7 +109,7 @@ public partial class ac_Drilldown : System.Web.UI.Page
         }
         catch (Exception er)
         {
-            Response.Write("An error occurred returning the requested PDF document\r\n" + er.Message.ToString());
+            Response.Write("An error occurred returning the requested PDF document\r\n" + er.Message);
             Response.End();
         }
 
@@ -151,7 +149,7 @@ public partial class ac_Drilldown : System.Web.UI.Page
         }
         catch (Exception er)
         {
-            Response.Write("An error occurred returning the requested PDF document\r\n" + er.Message.ToString());
+            Response.Write("An error occurred returning the requested PDF document\r\n" + er.Message);
             Response.End();
         }
 
