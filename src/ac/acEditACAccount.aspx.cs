@@ -30,7 +30,6 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
                 lblACNo.Text = mAlarmNo;
                 txtCompanyName.Text = thisReader["CompanyName"].ToString();
                 txtStrNum.Text = thisReader["StrNum"].ToString();
-                txtStrNum.Text = thisReader["StrNum"].ToString();
                 txtStreet.Text = thisReader["Street"].ToString();
                 txtSuite.Text = thisReader["Suite"].ToString();
                 txtCity.Text = thisReader["City"].ToString();
@@ -48,7 +47,6 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
                 lblRPPersonID.Text = thisReader["Person_ID"].ToString();
                 txtRPLastName.Text = thisReader["LastName"].ToString();
                 txtRPFirstName.Text = thisReader["FirstName"].ToString();
-                txtRPStrNum.Text = thisReader["StrNum"].ToString();
                 txtRPStrNum.Text = thisReader["StrNum"].ToString();
                 txtRPStreet.Text = thisReader["Street"].ToString();
                 txtRPSuite.Text = thisReader["Suite"].ToString();
@@ -75,7 +73,6 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
                         txtC1LastName.Text = thisReader["LastName"].ToString();
                         txtC1FirstName.Text = thisReader["FirstName"].ToString();
                         txtC1StrNum.Text = thisReader["StrNum"].ToString();
-                        txtC1StrNum.Text = thisReader["StrNum"].ToString();
                         txtC1Street.Text = thisReader["Street"].ToString();
                         txtC1Suite.Text = thisReader["Suite"].ToString();
                         txtC1City.Text = thisReader["City"].ToString();
@@ -92,7 +89,6 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
                         lblC2PersonID.Text = thisReader["Person_ID"].ToString();
                         txtC2LastName.Text = thisReader["LastName"].ToString();
                         txtC2FirstName.Text = thisReader["FirstName"].ToString();
-                        txtC2StrNum.Text = thisReader["StrNum"].ToString();
                         txtC2StrNum.Text = thisReader["StrNum"].ToString();
                         txtC2Street.Text = thisReader["Street"].ToString();
                         txtC2Suite.Text = thisReader["Suite"].ToString();
@@ -234,7 +230,6 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
         txtRPLastName.Text = "";
         txtRPFirstName.Text = "";
         txtRPStrNum.Text = "";
-        txtRPStrNum.Text = "";
         txtRPStreet.Text = "";
         txtRPSuite.Text = "";
         txtRPCity.Text = "";
@@ -250,7 +245,6 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
         txtC1LastName.Text = "";
         txtC1FirstName.Text = "";
         txtC1StrNum.Text = "";
-        txtC1StrNum.Text = "";
         txtC1Street.Text = "";
         txtC1Suite.Text = "";
         txtC1City.Text = "";
@@ -265,7 +259,6 @@ public partial class ac_acEditACAccount : System.Web.UI.Page
         lblC2PersonID.Text = "";
         txtC2LastName.Text = "";
         txtC2FirstName.Text = "";
-        txtC2StrNum.Text = "";
         txtC2StrNum.Text = "";
         txtC2Street.Text = "";
         txtC2Suite.Text = "";

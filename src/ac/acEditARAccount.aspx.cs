@@ -48,7 +48,6 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
                         this.FixFirstName(tReader["LocationType"].ToString());
                         this.txtLastName.Text = tReader["LastName"].ToString();
                         this.txtFirstName.Text = tReader["FirstName"].ToString();
-                        this.txtStrNum.Text= tReader["StrNum"].ToString();
                         this.txtStrNum.Text = tReader["StrNum"].ToString();
                         this.txtStreet.Text = tReader["Street"].ToString();
                         this.txtSuite.Text = tReader["Suite"].ToString();
@@ -76,7 +75,6 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
                         this.txtRPLastName.Text = tReader["LastName"].ToString();
                         this.txtRPFirstName.Text = tReader["FirstName"].ToString();
                         this.txtRPStrNum.Text = tReader["StrNum"].ToString();
-                        this.txtRPStrNum.Text = tReader["StrNum"].ToString();
                         this.txtRPStreet.Text = tReader["Street"].ToString();
                         this.txtRPSuite.Text = tReader["Suite"].ToString();
                         this.txtRPCity.Text = tReader["City"].ToString();
@@ -101,7 +99,6 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
                                 this.txtC1LastName.Text = tReader["LastName"].ToString();
                                 this.txtC1FirstName.Text = tReader["FirstName"].ToString();
                                 this.txtC1StrNum.Text = tReader["StrNum"].ToString();
-                                this.txtC1StrNum.Text = tReader["StrNum"].ToString();
                                 this.txtC1Street.Text = tReader["Street"].ToString();
                                 this.txtC1Suite.Text = tReader["Suite"].ToString();
                                 this.txtC1City.Text = tReader["City"].ToString();
@@ -118,7 +115,6 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
                                 lblC2PersonID.Text = tReader["Person_ID"].ToString();
                                 this.txtC2LastName.Text = tReader["LastName"].ToString();
                                 this.txtC2FirstName.Text = tReader["FirstName"].ToString();
-                                this.txtC2StrNum.Text = tReader["StrNum"].ToString();
                                 this.txtC2StrNum.Text = tReader["StrNum"].ToString();
                                 this.txtC2Street.Text = tReader["Street"].ToString();
                                 this.txtC2Suite.Text = tReader["Suite"].ToString();
@@ -389,7 +385,6 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
         this.txtRPLastName.Text = "";
         this.txtRPFirstName.Text = "";
         this.txtRPStrNum.Text = "";
-        this.txtRPStrNum.Text = "";
         this.txtRPStreet.Text = "";
         this.txtRPSuite.Text = "";
         this.txtRPCity.Text = "";
@@ -405,7 +400,6 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
         this.txtC1LastName.Text = "";
         this.txtC1FirstName.Text = "";
         this.txtC1StrNum.Text = "";
-        this.txtC1StrNum.Text = "";
         this.txtC1Street.Text = "";
         this.txtC1Suite.Text = "";
         this.txtC1City.Text = "";
@@ -420,7 +414,6 @@ public partial class ac_acEditARAccount : System.Web.UI.Page
         lblC2PersonID.Text = "";
         this.txtC2LastName.Text = "";
         this.txtC2FirstName.Text = "";
-        this.txtC2StrNum.Text = "";
         this.txtC2StrNum.Text = "";
         this.txtC2Street.Text = "";
         this.txtC2Suite.Text = "";
